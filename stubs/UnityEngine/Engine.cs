@@ -49,6 +49,12 @@ namespace UnityEngine
             Resources.prefabs.Clear();
         }
 
+        /// <summary>A new object that is not in the scene: a prefab that Instantiate copies.</summary>
+        public static GameObject Prefab(string name) => new GameObject(name, false);
+
+        /// <summary>Puts a new object into the scene: it gets Awake, then Start before its first Update.</summary>
+        public static void Live(GameObject go) => go.GoLive();
+
         internal static MethodInfo FindMethod(Type type, string name)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -75,8 +81,12 @@ namespace UnityEngine
                 Debug.LogError(method + " takes " + ps.Length + " arguments");
                 return false;
             }
-            object r = m.Invoke(c, args);
-            if (r is IEnumerator e) StartCoroutine(mb, e, method);
+            try
+            {
+                object r = m.Invoke(c, args);
+                if (r is IEnumerator e) StartCoroutine(mb, e, method);
+            }
+            catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
             return true;
         }
 

@@ -102,10 +102,10 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             string name = path.Substring(path.LastIndexOf('/') + 1);
-            if (type == typeof(GameObject) || type == typeof(Object))
+            if (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type))
             {
                 if (!prefabs.TryGetValue(path, out GameObject go)) prefabs[path] = go = new GameObject(name, false);
-                return go;
+                return type == typeof(GameObject) || type == typeof(Object) ? go : (Object)go.GetComponent(type);
             }
             var asset = (Object)Activator.CreateInstance(type);
             asset.name = name;
