@@ -150,8 +150,12 @@ public static class Host
             var m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
             if (m == null) continue;
             object[] values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-            object r = m.Invoke(c, values);
-            if (r is IEnumerator e) ((MonoBehaviour)c).StartCoroutine(e);
+            try
+            {
+                object r = m.Invoke(c, values);
+                if (r is IEnumerator e) ((MonoBehaviour)c).StartCoroutine(e);
+            }
+            catch (TargetInvocationException ex) { UnityEngine.Debug.LogException(ex.InnerException); }
             return "";
         }
         return "no method " + method + " on " + go.name;

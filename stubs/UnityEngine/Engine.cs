@@ -33,6 +33,7 @@ namespace UnityEngine
         internal static List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static int levelToLoad = -1;
+        /// <summary>What the network does at the end of this frame.</summary>
         internal static List<Action> later = new List<Action>();
         /// <summary>What the host builds when a level is loaded (the scene's objects).</summary>
         public static Action<int> buildScene;
@@ -157,7 +158,6 @@ namespace UnityEngine
         /// <summary>Runs one frame: input messages given, Start, Update, coroutines, OnGUI, then destruction.</summary>
         public static void Frame(Action inputMessages = null)
         {
-            foreach (var a in later.ToArray()) { later.Remove(a); Guard(a); }
             if (inputMessages != null) Guard(inputMessages);
             foreach (var go in live.ToArray())
                 if (go && go.activeInHierarchy)
@@ -170,6 +170,7 @@ namespace UnityEngine
             Each("LateUpdate");
             Each("OnGUI");
             Input.EndFrame();
+            foreach (var a in later.ToArray()) { later.Remove(a); Guard(a); }
             foreach (var d in destroyQueue.ToArray()) if (d.at <= Time.time) { destroyQueue.Remove(d); DestroyNow(d.obj); }
             if (levelToLoad >= 0)
             {

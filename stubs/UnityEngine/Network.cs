@@ -111,19 +111,17 @@ namespace UnityEngine
             Engine.later.Add(() => Engine.SendAll("OnServerInitialized"));
             return NetworkConnectionError.NoError;
         }
-        // There is no game server to reach here: the attempt fails on the next frame.
+        // There is no game server to reach here: the attempt fails at the end of the frame.
         public static NetworkConnectionError Connect(string ip, int remotePort)
         {
-            peerType = NetworkPeerType.Connecting;
-            Engine.later.Add(() => { peerType = NetworkPeerType.Disconnected; Engine.SendAll("OnFailedToConnect", NetworkConnectionError.ConnectionFailed); });
+            Engine.later.Add(() => Engine.SendAll("OnFailedToConnect", NetworkConnectionError.ConnectionFailed));
             return NetworkConnectionError.NoError;
         }
         public static void Disconnect() => Disconnect(200);
         public static void Disconnect(int timeout)
         {
             if (peerType == NetworkPeerType.Disconnected) return;
-            peerType = NetworkPeerType.Disconnected;
-            Engine.SendAll("OnDisconnectedFromServer", NetworkDisconnection.Disconnected);
+            Engine.later.Add(() => { peerType = NetworkPeerType.Disconnected; Engine.SendAll("OnDisconnectedFromServer", NetworkDisconnection.Disconnected); });
         }
         public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group)
         {

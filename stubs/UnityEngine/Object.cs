@@ -112,6 +112,7 @@ namespace UnityEngine
             c.gameObject = this;
             components.Add(c);
             if (isLive && activeInHierarchy) Engine.Awake(c);
+            else Serialized(c);
             return c;
         }
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -151,6 +152,17 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.live.Where(g => g && g.tag == tag && g.activeInHierarchy).ToArray();
+
+        // A script saved in a scene or prefab comes back with its public arrays and strings empty, not null.
+        static void Serialized(Component c)
+        {
+            foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (f.GetValue(c) == null && !f.IsInitOnly)
+                {
+                    if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                    else if (f.FieldType.IsArray) f.SetValue(c, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                }
+        }
 
         internal void GoLive()
         {
