@@ -38,7 +38,7 @@ public static class Host
 
     static IEnumerable<string> Children(string rest) => rest.Contains('|') ? rest.Substring(rest.IndexOf('|') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
 
-    // A line: "NAME: [tag=T] [layer=N] [pos=x,y,z] [scale=s] Script ... | child ..."; a child is described by
+    // A line: "NAME: [tag=T] [layer=N] [pos=x,y,z] [scale=s] [off] Script !DisabledScript ... | child ..."; a child is described by
     // the line "PARENT/CHILD" or "CHILD" if there is one, and is blank otherwise.
     static GameObject Build(string key, string name)
     {
@@ -53,6 +53,7 @@ public static class Host
             else if (kv[0] == "pos") go.transform.localPosition = Vec(kv[1]);
             else if (kv[0] == "scale") go.transform.localScale = Vec(kv[1]);
             else if (kv[0] == "off") go.SetActive(false);
+            else if (word.StartsWith("!")) Script(word.Substring(1)).GetField("enabled").SetValue(go.AddComponent(Script(word.Substring(1))), false);
             else go.AddComponent(Script(word));
         }
         foreach (string child in Children(rest))

@@ -119,7 +119,7 @@ namespace UnityEngine
         public static void Log(object message) { string s = message?.ToString() ?? "Null"; log.Add(s); Console.WriteLine(s); }
         public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log("Error: " + message);
-        public static void LogException(Exception ex) => Log("Exception: " + ex.GetType().Name + ": " + ex.Message + " " + ex.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+        public static void LogException(Exception ex) => Log("Exception: " + ex.GetType().Name + ": " + ex.Message + " " + ex.StackTrace?.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => !l.StartsWith("at System.")));
         public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
@@ -134,7 +134,10 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public static int NameToLayer(string name) => name == "Ignore Raycast" ? 2 : name.StartsWith("Wall") && int.TryParse(name.Substring(4), out int n) ? n : -1;
+        // Unity's built-in layers, and the game's own "Wall<N>" layers at number N.
+        public static int NameToLayer(string name) =>
+            System.Array.IndexOf(new[] { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" }, name) is int i && i >= 0 && name != "" ? i
+            : name.StartsWith("Wall") && int.TryParse(name.Substring(4), out int n) ? n : -1;
     }
 
     public static class Physics
@@ -170,7 +173,7 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(origin, direction, out _, direction.magnitude, defaultMask);
         public static bool CheckSphere(Vector3 position, float radius) => CheckSphere(position, radius, defaultMask);
         public static bool CheckSphere(Vector3 position, float radius, int mask) =>
-            Engine.live.Any(go => go && go.activeInHierarchy && (mask & (1 << go.layer)) != 0 && go.components.Any(c => c is Collider && !c.destroyed)
+            Engine.live.Any(go => go && go.activeInHierarchy && (mask & (1 << go.layer)) != 0 && go.components.Any(c => c is Collider col && !c.destroyed && col.enabled)
                 && (go.transform.position - position).magnitude <= radius + Math.Max(Math.Abs(go.transform.lossyScale.x), Math.Abs(go.transform.lossyScale.y)));
     }
 

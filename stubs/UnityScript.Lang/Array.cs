@@ -21,7 +21,12 @@ namespace UnityScript.Lang
         }
         public static implicit operator Array(System.Array a) => new Array((IEnumerable)a);
 
-        public object this[int index] { get => items[index]; set => items[index] = value; }
+        /// <summary>As in a script array: reading past the end gives null, writing past it grows the array.</summary>
+        public object this[int index]
+        {
+            get => index < items.Count ? items[index] : null;
+            set { while (items.Count <= index) items.Add(null); items[index] = value; }
+        }
         public int length => items.Count;
         public void Add(object o) => items.Add(o);
         public void Push(object o) => items.Add(o);

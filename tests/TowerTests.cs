@@ -1,0 +1,33 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 8: building a gem tower.</summary>
+public class TowerTests : Game
+{
+    // Hosts and opens map 1 with the gem limits its map button would send: blue gems, 5 waves, 500 oil.
+    protected static void OpenMap(int oil = 500) =>
+        Do("send netWorld iStartHost", "frames 10", $"send netWorld SetGemLimits 0 0 1 0 0 0 0 5 {oil} 1 1 120 120 100 0 0 0 0 0 0",
+            "click Maslyatnya1", "frames 60");
+
+    [Fact]
+    public void ATowerDroppedOnABuildableSpotIsPaidForAndGetsAGem()
+    {
+        OpenMap();
+        int energy = Server.clOILe;
+        Do("drop B_btower Buildable", "frames 5");
+        var tower = Get<HolyTower>("A_HolyTowerS(Clone)");
+        Assert.Equal(energy - 100, Server.clOILe);
+        Assert.Equal(200, Server.HTowerP);
+        Assert.Equal(3, tower.GeM.GradEColor);
+        Assert.Same(tower.transform, GameObject.Find("GEM(Clone)").transform.parent);
+    }
+
+    [Fact]
+    public void WithTooLittleEnergyNoTowerIsMade()
+    {
+        OpenMap(50);
+        Do("drop B_btower Buildable", "frames 5");
+        Assert.False(GameObject.Find("A_HolyTowerS(Clone)"));
+        Assert.StartsWith("Not enough ENERGY", Get<GUI_TEXT>("gui_texto").MessAge);
+    }
+}
