@@ -97,7 +97,7 @@ public class Chat: MonoBehaviour
     }
 
 
-    public virtual void OnPlayerConnected(NetworkPlayer player)
+    public virtual void OnConnectedToServer()
    {
 
         
@@ -153,6 +153,26 @@ public class Chat: MonoBehaviour
         window = new Rect(Screen.width * 0.74f, 1, Screen.width * 0.24f, Screen.height * 0.88f);
     }
 
+    public virtual void OnGUI()
+    {
+        if (!showChat) return;
+        GUI.skin = skin;
+        if (Event.current.type == EventType.KeyDown && Event.current.character == '\n' && inputField.Length > 0)
+            HitEnter(inputField);
+        window = GUI.Window(5, window, GlobalChatWindow, "");
+    }
+
+    public virtual void GlobalChatWindow(int id)
+    {
+        float y = 20;
+        foreach (ChatEntry entry in chatEntries)
+        {
+            GUI.Label(new Rect(5, y, window.width - 10, 20), entry.name == "" ? entry.text : entry.name + ": " + entry.text);
+            y += 20;
+        }
+        inputField = GUI.TextField(new Rect(5, window.height - 25, window.width - 10, 20), inputField);
+    }
+
     public virtual void HitEnter(string msg)
    {
         msg = msg.Replace("\n", string.Empty);
@@ -193,6 +213,7 @@ public class Chat: MonoBehaviour
         if (sr != null)
         {
             sr.Close();
+            sr = null;
             print("disconected, save log");
         }
     }

@@ -248,9 +248,8 @@ public class mus : MonoBehaviour
         if (mList.Length > 0)
         {
             // Random.Range with int bounds excludes the maximum, so numbert runs from 1 to
-            // Length-1 and the last stored track is never picked; a single stored track always
-            // gives 1.
-            numbert = UnityEngine.Random.Range(1, mList.Length);
+            // Length and any stored track can be picked.
+            numbert = UnityEngine.Random.Range(1, mList.Length + 1);
             print("track list getted and next track is " + numbert + " and list size: " + mList.Length);
         }
         else
