@@ -144,7 +144,7 @@ namespace UnityEngine
             foreach (var go in live.ToArray())
                 if (go && go.activeInHierarchy)
                     foreach (var c in go.components.ToArray())
-                        if (Runs(c)) Guard(() => Send(c, method, new object[0]));
+                        if (Runs(c) && ((MonoBehaviour)c).started) Guard(() => Send(c, method, new object[0]));
         }
 
         static void Guard(Action a)
