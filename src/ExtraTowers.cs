@@ -127,6 +127,13 @@ public class ExtraTowers : MonoBehaviour {
 
 	}
 	
+	[RPC]
+	public virtual void STARTE (string X1, string X2, Vector3 X3) {
+		pNAME = X1;
+		Type = X2;
+		myTransform.position = X3;
+	}
+	
 	public virtual void OnMouseDown () {
 
 		bool  _true = true;
@@ -194,7 +201,7 @@ public class ExtraTowers : MonoBehaviour {
 			}
 			
 			if (Exid == 2) {
-				stFuS.networkView.RPC("SetExtraBase", RPCMode.AllBuffered, -1 * (stFuS.ExtraArmor * 0.5f));
+				stFuS.networkView.RPC("SetExtraBase", RPCMode.AllBuffered, -1 * Mathf.RoundToInt(stFuS.ExtraBase * 0.5f));
 			}
 			
 			if (Exid == 3) {

@@ -100,10 +100,8 @@ public static class Host
     {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return "";
-        GameObject a = w.Length > 1 ? Named(w[1]) : null, b = w.Length > 2 ? Named(w[2]) : null;
-        string missing = w.Length > 1 && !a && w[0] != "frames" && w[0] != "key" && w[0] != "type" ? "no object named " + w[1]
-            : w[0] == "drop" && w.Length > 2 && !b ? "no object named " + w[2] : null;
-        if (missing != null) return missing;
+        GameObject a = w.Length > 1 ? Named(w[1]) : null, b;
+        if (w.Length > 1 && !a && w[0] != "frames" && w[0] != "key" && w[0] != "type") return "no object named " + w[1];
         switch (w[0])
         {
             case "frames":
@@ -117,10 +115,13 @@ public static class Host
             case "drop":
                 Mouse(a);
                 Engine.Frame(() => { Input.mouseHeld = Input.mouseDown = true; Message(a, "OnMouseDown"); });
+                // The target may be one that the press shows (a gem's buttons); with none, the release is where the press was.
+                b = w.Length > 2 ? Named(w[2]) : null;
+                string said = b ? "" : "no object named " + (w.Length > 2 ? w[2] : "");
                 Mouse(b);
                 Engine.Frame(() => { Input.mouseHeld = true; Message(a, "OnMouseDrag"); });
                 Engine.Frame(() => { Input.mouseHeld = false; Input.mouseUp = true; Message(a, "OnMouseUp"); });
-                return "";
+                return said;
             case "key":
                 if (!Enum.TryParse(w[1], true, out KeyCode key)) return "no key " + w[1];
                 Engine.Frame(() => { Input.keyDown = key; Event.current = new Event { type = EventType.KeyDown, keyCode = key }; });

@@ -1,0 +1,64 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 12: a gem dragged and dropped on a button, a gem, a tower, the Exploser or the base.</summary>
+public class GemDragTests : Game
+{
+    // Hosts and opens map 1 with the given gem colours (red green blue) and energy, then pauses the game so
+    // that no income comes in while energy is counted.
+    internal static void OpenMap(string colours = "0 0 1", int oil = 5000) =>
+        Do("send netWorld iStartHost", "frames 10", $"send netWorld SetGemLimits {colours} 0 0 0 0 5 {oil} 1 1 120 120 100 0 0 0 0 0 0",
+            "click Maslyatnya1", "frames 60", "send netWorld setPause True");
+
+    static GEM Gem => Get<GEM>("GEM(Clone)");
+
+    [Fact]
+    public void AGemIsUpgradedGetsItsTypeUpCyclesItsPriorityAndIsSold()
+    {
+        OpenMap();
+        Do("drop B_btower Buildable", "frames 5");
+        int energy = Server.clOILe;
+        Do("drop GEM(Clone) B_gUpC(Clone)", "drop GEM(Clone) B_gUpC2(Clone)");
+        Assert.Equal((3, 1, 400), (Gem.GradE, Gem.gemType, Gem.HGemC));
+        Do("drop GEM(Clone) B_gUpC5(Clone)");
+        Assert.Equal((1, 2, 800), (Gem.GradE, Gem.gemType, Gem.HGemC));
+        Assert.Equal(energy - 700, Server.clOILe);
+
+        Do("drop GEM(Clone) A_HolyTower", "drop GEM(Clone) A_HolyTower", "drop GEM(Clone) B_btower");
+        Assert.Equal("Least", Gem.PrioR);
+        Assert.Equal(Gem.sHitHT.transform.position + new Vector3(0, 0, 1.25f), Gem.transform.position);
+
+        Do("drop GEM(Clone) B_gSell(Clone)", "frames 2");
+        Assert.Equal(energy + 50, Server.clOILe);
+        Assert.False(GameObject.Find("GEM(Clone)"));
+        Assert.False(Get<HolyTower>("A_HolyTowerS(Clone)").GradEp);
+    }
+
+    [Fact]
+    public void GemsAreSwappedMergedMovedAndSacrificed()
+    {
+        OpenMap("1 0 1");
+        Do("drop B_btower Buildable", "frames 5", "drop B_btower Buildable2", "frames 5");
+        var towers = GameObject.FindGameObjectsWithTag("HolyTower");
+        GEM red = Gem, blue = GameObject.FindGameObjectsWithTag("GeM")[1].GetComponent<GEM>();
+        Do("drop GEM(Clone) B_gUpC4(Clone)");
+        Assert.Same(towers[1], red.sHitHT);
+        Assert.Same(towers[0].transform, blue.transform.parent);
+
+        int energy = Server.clOILe;
+        Do("drop GEM(Clone) A_HolyTowerS(Clone)", "frames 1");
+        Assert.False(blue);
+        Assert.Equal((2, new Vector3(1, 0, 1), 200), (red.GradE, red.GradEColorC, red.HGemC));
+        Assert.Equal(energy - 100, Server.clOILe);
+        Assert.Same(towers[0], red.sHitHT);
+        Assert.False(towers[1].GetComponent<HolyTower>().GradEp);
+
+        Do("drop GEM(Clone) Buildable2");
+        Assert.Same(towers[1].transform, red.transform.parent);
+        Assert.False(towers[0].GetComponent<HolyTower>().GradEp);
+
+        Do("drop GEM(Clone) Exploser", "frames 80");
+        Assert.False(red);
+        Assert.Equal(1, Get<Exploser>("Exploser").GradEp);
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 9: the menu of an own tower that has no gem: move, buy a gem, sell.</summary>
+public class TowerMenuTests : Game
+{
+    [Fact]
+    public void AnEmptyTowerIsMovedGetsABoughtGemAndIsSold()
+    {
+        GemDragTests.OpenMap(oil: 500);
+        Do("drop B_btower Buildable", "frames 5", "drop GEM(Clone) B_gSell(Clone)", "frames 5", "click A_HolyTowerS(Clone)");
+        var tower = Get<HolyTower>("A_HolyTowerS(Clone)");
+        Assert.True(tower.transform.Find("B_gSell(Clone)") && tower.transform.Find("B_gMove(Clone)") && tower.transform.Find("B_gBuy(Clone)"));
+
+        Do("drop B_gMove(Clone) Buildable2", "frames 2");
+        Assert.Equal(-1.6f, tower.transform.position.x, 3);
+        Assert.Equal(0, tower.transform.childCount);
+
+        int energy = Server.clOILe;
+        Do("click A_HolyTowerS(Clone)", "click B_gBuy(Clone)", "frames 2");
+        Assert.Equal(energy - 50, Server.clOILe);
+        Assert.Equal("Combine price is: 100", Get<TextMesh>("gui_texto").text);
+        Assert.Same(tower.transform, GameObject.Find("GEM(Clone)").transform.parent);
+
+        Do("drop GEM(Clone) B_gSell(Clone)", "frames 5", "click A_HolyTowerS(Clone)");
+        energy = Server.clOILe;
+        Do("click B_gSell(Clone)", "frames 2");
+        Assert.Equal(energy + 50, Server.clOILe);
+        Assert.Equal(100, Server.HTowerP);
+        Assert.False(GameObject.Find("A_HolyTowerS(Clone)"));
+    }
+}
