@@ -38,7 +38,7 @@ public static class Host
 
     static IEnumerable<string> Children(string rest) => rest.Contains('|') ? rest.Substring(rest.IndexOf('|') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
 
-    // A line: "NAME: [tag=T] [layer=N] [pos=x,y,z] [scale=s] [off] Script !DisabledScript ... | child ..."; a child is described by
+    // A line: "NAME: [tag=T] [layer=N] [pos=x,y,z] [scale=s] [off] Script !DisabledScript [field=value] ... | child ..."; a child is described by
     // the line "PARENT/CHILD" or "CHILD" if there is one, and is blank otherwise.
     static GameObject Build(string key, string name)
     {
@@ -53,6 +53,7 @@ public static class Host
             else if (kv[0] == "pos") go.transform.localPosition = Vec(kv[1]);
             else if (kv[0] == "scale") go.transform.localScale = Vec(kv[1]);
             else if (kv[0] == "off") go.SetActive(false);
+            else if (kv.Length == 2) Field(go, kv[0], kv[1]);
             else if (word.StartsWith("!")) Script(word.Substring(1)).GetField("enabled").SetValue(go.AddComponent(Script(word.Substring(1))), false);
             else go.AddComponent(Script(word));
         }
@@ -62,6 +63,14 @@ public static class Host
             Build(childKey, child).transform.parent = go.transform;
         }
         return go;
+    }
+
+    // A value saved in the prefab for a public field of a script listed before it.
+    static void Field(GameObject go, string field, string value)
+    {
+        var c = go.GetComponents(typeof(MonoBehaviour)).Last(x => x.GetType().GetField(field) != null);
+        var f = c.GetType().GetField(field);
+        f.SetValue(c, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
     }
 
     static Vector3 Vec(string s)
@@ -168,7 +177,7 @@ public static class Host
     // The Inspector: the public fields of the scripts, and the text of a TextMesh.
     static string Show(GameObject go)
     {
-        var o = new List<string> { go.name };
+        var o = new List<string> { go.name, "Transform: position " + go.transform.position + " rotation " + go.transform.eulerAngles + " scale " + go.transform.localScale };
         foreach (var c in go.GetComponents(typeof(Component)))
         {
             if (c is TextMesh tm) o.Add("TextMesh.text = " + tm.text);

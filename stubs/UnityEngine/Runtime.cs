@@ -26,6 +26,7 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
+        static Vector3 lastMousePosition;
         public static bool mouseHeld, mouseDown, mouseUp;
         public static KeyCode keyDown;
         public static Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -36,9 +37,14 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
         public static bool GetKeyDown(KeyCode key) => key == keyDown;
         public static bool GetKey(KeyCode key) => key == keyDown;
-        public static float GetAxis(string axis) => axes.TryGetValue(axis, out float v) ? v : 0f;
-        internal static void EndFrame() { mouseDown = mouseUp = false; keyDown = KeyCode.None; axes.Clear(); }
-        internal static void Clear() { EndFrame(); mouseHeld = false; mousePosition = Vector3.zero; }
+        // "Mouse X"/"Mouse Y" are the mouse's movement since the last frame times Unity's default sensitivity 0.1,
+        // counted while the button stays held (a drag): the start moves the mouse onto an object as it presses.
+        public static float GetAxis(string axis) => axes.TryGetValue(axis, out float v) ? v
+            : !mouseHeld || mouseDown ? 0f
+            : axis == "Mouse X" ? (mousePosition.x - lastMousePosition.x) * 0.1f
+            : axis == "Mouse Y" ? (mousePosition.y - lastMousePosition.y) * 0.1f : 0f;
+        internal static void EndFrame() { mouseDown = mouseUp = false; keyDown = KeyCode.None; axes.Clear(); lastMousePosition = mousePosition; }
+        internal static void Clear() { mouseHeld = false; mousePosition = Vector3.zero; EndFrame(); }
     }
 
     public static class Screen
@@ -143,24 +149,29 @@ namespace UnityEngine
     public static class Physics
     {
         const int defaultMask = ~(1 << 2);
-        // A ray hits an active object with a collider when it passes within that object's scale of its position.
+        // A collider is a box around its object's position, reaching as far as the object's scale along each of
+        // its axes. A ray hits the first box it enters; a ray that starts inside a collider does not hit it (Unity).
         public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int mask)
         {
             hit = default;
-            float best = float.MaxValue;
             foreach (var go in Engine.live.ToArray())
             {
                 if (!go || !go.activeInHierarchy || (mask & (1 << go.layer)) == 0 || (1 << go.layer & (1 << 2)) != 0) continue;
                 var col = (Collider)go.components.FirstOrDefault(c => c is Collider && !c.destroyed);
                 if (col == null || !col.enabled) continue;
-                Vector3 p = go.transform.position, s = go.transform.lossyScale;
-                float reach = Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-                float along = Vector3.Dot(p - ray.origin, ray.direction);
-                if (along < -reach || along > distance) continue;
-                Vector3 closest = ray.origin + ray.direction * along;
-                if ((p - closest).magnitude > reach || along >= best) continue;
-                best = along;
-                hit = new RaycastHit { collider = col, point = closest, distance = Math.Max(0f, along) };
+                Quaternion back = Quaternion.Inverse(go.transform.rotation);
+                Vector3 o = back * (ray.origin - go.transform.position), d = back * ray.direction, s = go.transform.lossyScale;
+                float enter = float.MinValue, exit = float.MaxValue;
+                for (int i = 0; i < 3; i++)
+                {
+                    float half = Math.Abs(s[i]);
+                    if (Math.Abs(d[i]) < 1e-7f) { if (Math.Abs(o[i]) > half) exit = -1f; continue; }
+                    float t1 = (-half - o[i]) / d[i], t2 = (half - o[i]) / d[i];
+                    enter = Math.Max(enter, Math.Min(t1, t2));
+                    exit = Math.Min(exit, Math.Max(t1, t2));
+                }
+                if (enter < 0f || enter > exit || enter > distance || (hit.collider != null && enter >= hit.distance)) continue;
+                hit = new RaycastHit { collider = col, point = ray.GetPoint(enter), distance = enter };
             }
             return hit.collider != null;
         }
