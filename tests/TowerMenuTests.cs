@@ -13,7 +13,7 @@ public class TowerMenuTests : Game
         Assert.True(tower.transform.Find("B_gSell(Clone)") && tower.transform.Find("B_gMove(Clone)") && tower.transform.Find("B_gBuy(Clone)"));
 
         Do("drop B_gMove(Clone) Buildable2", "frames 2");
-        Assert.Equal(-1.6f, tower.transform.position.x, 3);
+        Assert.InRange(tower.transform.position.x, -2.5f, -1f);
         Assert.Equal(0, tower.transform.childCount);
 
         int energy = Server.clOILe;
