@@ -33,7 +33,6 @@ namespace UnityEngine
     }
     public class Mesh : Object { }
     public class AudioClip : Object { public float length; }
-    public class Shader : Object { }
 
     public class Material : Object
     {
@@ -52,19 +51,15 @@ namespace UnityEngine
         Material mat;
         public bool enabled = true;
         public Material material { get => mat ?? (mat = new Material()); set => mat = value; }
-        public Material sharedMaterial { get => material; set => material = value; }
         public Material[] materials { get => new[] { material }; set => mat = value.Length > 0 ? value[0] : null; }
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
-        public bool castShadows, receiveShadows;
     }
-    public class MeshRenderer : Renderer { }
 
     public class TextMesh : Component
     {
         public string text = "";
         public Color color = Color.white;
         public float characterSize = 1f;
-        public int fontSize;
     }
 
     public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
@@ -76,7 +71,6 @@ namespace UnityEngine
         public bool loop, isPlaying;
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
         public void PlayOneShot(AudioClip c) { }
         public void PlayOneShot(AudioClip c, float volumeScale) { }
         public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
@@ -97,10 +91,9 @@ namespace UnityEngine
     public class ParticleEmitter : Component
     {
         public Particle[] particles = new Particle[0];
-        public bool emit = true, enabled = true;
+        public bool enabled = true;
         public float minSize, maxSize;
         public void Emit(int count) { }
-        public void ClearParticles() => particles = new Particle[0];
     }
 
     public class LineRenderer : Renderer
@@ -108,7 +101,6 @@ namespace UnityEngine
         public Vector3[] positions = new Vector3[2];
         public void SetVertexCount(int count) => Array.Resize(ref positions, count);
         public void SetPosition(int index, Vector3 p) { if (index < positions.Length) positions[index] = p; }
-        public void SetColors(Color start, Color end) { }
         public void SetWidth(float start, float end) { }
     }
 
@@ -128,14 +120,12 @@ namespace UnityEngine
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
     public class BoxCollider : Collider { }
-    public class SphereCollider : Collider { }
     public class MeshCollider : Collider { }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool isKinematic, useGravity = true;
-        public void AddForce(Vector3 force) => velocity += force;
+        public bool useGravity = true;
     }
 
     public class Animation : Behaviour
@@ -143,7 +133,6 @@ namespace UnityEngine
         public string playing;
         public bool Play() => true;
         public bool Play(string name) { playing = name; return true; }
-        public void CrossFade(string name) => playing = name;
         public void Stop() => playing = null;
         public void Stop(string name) { if (playing == name) playing = null; }
     }

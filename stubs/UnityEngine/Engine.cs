@@ -14,7 +14,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public class WaitForEndOfFrame : YieldInstruction { }
 
     public class Coroutine : YieldInstruction
     {
@@ -43,7 +42,7 @@ namespace UnityEngine
         public static void Reset(string folder)
         {
             live.Clear(); destroyQueue.Clear(); coroutines.Clear(); later.Clear(); levelToLoad = -1; frameCount = 0;
-            Time.time = 0f; Time.timeScale = 1f; Input.Clear();
+            Time.time = 0f; Time.timeScale = 1f; Input.Clear(); Debug.log.Clear();
             Application.folder = folder;
             PlayerPrefs.Load();
             Network.Reset();

@@ -17,12 +17,10 @@ namespace UnityEngine
     public enum NetworkPeerType { Disconnected, Server, Client, Connecting }
     public enum NetworkConnectionError { NoError = 0, ConnectionFailed = 15, TooManyConnectedPlayers = 18, EmptyConnectTarget = 24 }
     public enum NetworkDisconnection { LostConnection = 20, Disconnected = 19 }
-    public enum MasterServerEvent { RegistrationFailedGameName, RegistrationFailedGameType, RegistrationFailedNoServer, RegistrationSucceeded, HostListReceived }
 
     public struct NetworkViewID
     {
         internal int id;
-        public static NetworkViewID unassigned => new NetworkViewID();
         public static bool operator ==(NetworkViewID a, NetworkViewID b) => a.id == b.id;
         public static bool operator !=(NetworkViewID a, NetworkViewID b) => a.id != b.id;
         public override bool Equals(object o) => o is NetworkViewID v && v.id == id;
@@ -45,7 +43,6 @@ namespace UnityEngine
     public struct NetworkMessageInfo
     {
         public NetworkPlayer sender;
-        public double timestamp;
         public NetworkView networkView;
     }
 
@@ -54,7 +51,6 @@ namespace UnityEngine
         static int lastID;
         public NetworkViewID viewID;
         public int group;
-        public Component observed;
         public bool isMine => true;
         public NetworkPlayer owner => Network.player;
         internal void NewID() => viewID = new NetworkViewID { id = ++lastID };
@@ -139,7 +135,6 @@ namespace UnityEngine
         public static void RemoveRPCsInGroup(int group) { }
         public static void DestroyPlayerObjects(NetworkPlayer p) { }
         public static void SetLevelPrefix(int prefix) { }
-        public static void CloseConnection(NetworkPlayer p, bool sendDisconnect) { }
     }
 
     public class HostData
@@ -163,7 +158,6 @@ namespace UnityEngine
         }
         public static void UnregisterHost() => hosts.Clear();
         public static void RequestHostList(string gameType) { }
-        public static void ClearHostList() { }
         public static HostData[] PollHostList() => hosts.ToArray();
     }
 
@@ -180,10 +174,8 @@ namespace UnityEngine
             else error = path != null ? "Couldn't open file " + path : "Could not resolve host: no network here";
         }
         public int bytesDownloaded => bytes.Length;
-        public float progress => 1f;
         // A blank clip: its length counts the file's bytes at 16000 a second (a 128 kbit/s track).
         public AudioClip GetAudioClip(bool threeD, bool stream) => new AudioClip { name = Path.GetFileName(url), length = bytes.Length / 16000f };
         public AudioClip GetAudioClip(bool threeD) => GetAudioClip(threeD, false);
-        public AudioClip audioClip => GetAudioClip(false);
     }
 }

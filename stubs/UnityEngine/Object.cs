@@ -29,7 +29,6 @@ namespace UnityEngine
             if (obj is Transform tr) obj = tr.gameObject;
             Engine.destroyQueue.Add((obj, Time.time + t));
         }
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -65,7 +64,6 @@ namespace UnityEngine
             for (int i = 0; i < found.Count; i++) result[i] = found[i];
             return result;
         }
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
     }
 
     public class GameObject : Object
@@ -86,7 +84,6 @@ namespace UnityEngine
             if (live) { isLive = true; Engine.live.Add(this); }
         }
         public GameObject gameObject => this;
-        public bool activeSelf => activeFlag;
         public bool activeInHierarchy => activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActive(bool value) => activeFlag = value;
@@ -150,7 +147,6 @@ namespace UnityEngine
             return Engine.live.FirstOrDefault(g => g && g.name == name && g.activeInHierarchy);
         }
         public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.live.Where(g => g && g.tag == tag && g.activeInHierarchy).ToArray();
 
         // A script saved in a scene or prefab comes back with its public arrays and strings empty, not null.
@@ -266,7 +262,6 @@ namespace UnityEngine
         internal void SetParentRaw(Transform p) { parentT?.children.Remove(this); parentT = p; p?.children.Add(this); }
 
         public Vector3 localPosition { get => localPos; set => localPos = value; }
-        public Quaternion localRotation { get => localRot; set => localRot = value; }
         public Vector3 localScale { get => localScl; set => localScl = value; }
         public Vector3 lossyScale => parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl);
         public Vector3 position
@@ -280,7 +275,6 @@ namespace UnityEngine
             set => localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
         public Vector3 right => rotation * Vector3.right;
@@ -296,7 +290,6 @@ namespace UnityEngine
             get => parentT;
             set { Vector3 p = position; Quaternion r = rotation; SetParentRaw(value); position = p; rotation = r; }
         }
-        public void SetParent(Transform p) => parent = p;
         public Transform root => parentT == null ? this : parentT.root;
         public int childCount => children.Count(c => !c.gameObject.destroyed);
         public Transform GetChild(int i) => children.Where(c => !c.gameObject.destroyed).ElementAt(i);
@@ -322,7 +315,6 @@ namespace UnityEngine
         }
         public void LookAt(Transform t) => rotation = Quaternion.LookRotation(t.position - position);
         public void LookAt(Vector3 p) => rotation = Quaternion.LookRotation(p - position);
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.parent = null; }
     }
 
     public enum Space { World, Self }

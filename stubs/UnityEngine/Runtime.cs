@@ -14,8 +14,6 @@ namespace UnityEngine
         public const float frameStep = 0.02f;
         public static float deltaTime => frameStep * timeScale;
         public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime => deltaTime;
-        public static float realtimeSinceStartup => Engine.frameCount * frameStep;
         public static int frameCount => Engine.frameCount;
     }
 
@@ -36,7 +34,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
         public static bool GetKeyDown(KeyCode key) => key == keyDown;
-        public static bool GetKey(KeyCode key) => key == keyDown;
         // "Mouse X"/"Mouse Y" are the mouse's movement since the last frame times Unity's default sensitivity 0.1,
         // counted while the button stays held (a drag): the start moves the mouse onto an object as it presses.
         public static float GetAxis(string axis) => axes.TryGetValue(axis, out float v) ? v
@@ -54,7 +51,6 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1; }
     public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer, WindowsEditor, WindowsWebPlayer, OSXWebPlayer }
     public enum SystemLanguage { English, Russian, Unknown }
 
@@ -65,9 +61,7 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static int loadedLevel;
-        public static bool isWebPlayer => false;
         public static void LoadLevel(int level) { loadedLevel = level; Engine.levelToLoad = level; }
-        public static void OpenURL(string url) { }
         public static void Quit() { }
     }
 
@@ -87,8 +81,6 @@ namespace UnityEngine
         }
         public static void Save() => System.IO.File.WriteAllLines(File, values.Select(p => p.Key + "\t" + p.Value.Replace("\n", "\\n")));
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) => values.Remove(key);
-        public static void DeleteAll() => values.Clear();
         public static void SetString(string key, string value) => values[key] = value;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string d) => values.TryGetValue(key, out string v) ? v : d;
@@ -123,10 +115,8 @@ namespace UnityEngine
     {
         public static List<string> log = new List<string>();
         public static void Log(object message) { string s = message?.ToString() ?? "Null"; log.Add(s); Console.WriteLine(s); }
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log("Error: " + message);
         public static void LogException(Exception ex) => Log("Exception: " + ex.GetType().Name + ": " + ex.Message + " " + ex.StackTrace?.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => !l.StartsWith("at System.")));
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     public struct RaycastHit
@@ -235,7 +225,6 @@ namespace UnityEngine
     }
 
     public class GUISkin : Object { }
-    public class GUIStyle { }
     public static class GUI
     {
         /// <summary>What the start typed into the focused text field this frame, if anything.</summary>
@@ -251,7 +240,6 @@ namespace UnityEngine
             return t;
         }
         public static void Label(Rect r, string text) { }
-        public static bool Button(Rect r, string text) => false;
         public static Rect Window(int id, Rect r, WindowFunction func, string title) { func(id); return r; }
     }
 }

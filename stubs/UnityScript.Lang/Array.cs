@@ -29,7 +29,6 @@ namespace UnityScript.Lang
         }
         public int length => items.Count;
         public void Add(object o) => items.Add(o);
-        public void Push(object o) => items.Add(o);
         public void RemoveAt(int i) => items.RemoveAt(i);
         public void Clear() => items.Clear();
         public IEnumerator GetEnumerator() => new Enumerator(this);
