@@ -97,11 +97,11 @@ public class Creature : MonoBehaviour
 	public virtual void  OnCollisionEnter (Collision collision)
 	{
             // Only the server reacts, and TRY makes this fire once. Destr(false) removes the
-            // object with no rewards, and PostDestr still runs because TRY is set.
+            // object with no rewards; TRY is set first, as Destr runs PostDestr at once.
             if ( Network.peerType == NetworkPeerType.Server ) if (!TRY){
 	        if ((collision.gameObject.tag == "wall")|| (collision.gameObject.tag == "Maslyatnya")){
-	 	StartCoroutine(Destr(false));
 	 	TRY = true;
+	 	StartCoroutine(Destr(false));
 	 	}
 	 	}
 	}

@@ -38,8 +38,8 @@ public static class Host
 
     static IEnumerable<string> Children(string rest) => rest.Contains('|') ? rest.Substring(rest.IndexOf('|') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
 
-    // A line: "NAME: [tag=T] [layer=N] [pos=x,y,z] [scale=s] [off] Script !DisabledScript ... | child ..."; a child is described by
-    // the line "PARENT/CHILD" or "CHILD" if there is one, and is blank otherwise.
+    // A line: "NAME: [tag=T] [layer=N] [pos=x,y,z] [scale=s] [off] Script !DisabledScript Script.field=value ... | child ...";
+    // a child is described by the line "PARENT/CHILD" or "CHILD" if there is one, and is blank otherwise.
     static GameObject Build(string key, string name)
     {
         var go = Engine.Prefab(name);
@@ -54,6 +54,7 @@ public static class Host
             else if (kv[0] == "scale") go.transform.localScale = Vec(kv[1]);
             else if (kv[0] == "off") go.SetActive(false);
             else if (word.StartsWith("!")) Script(word.Substring(1)).GetField("enabled").SetValue(go.AddComponent(Script(word.Substring(1))), false);
+            else if (kv.Length == 2 && kv[0].Contains('.')) Field(go, kv[0], kv[1]);
             else go.AddComponent(Script(word));
         }
         foreach (string child in Children(rest))
@@ -62,6 +63,15 @@ public static class Host
             Build(childKey, child).transform.parent = go.transform;
         }
         return go;
+    }
+
+    // "Script.field=value": a value the scene or prefab saved for a script's field (after the script on the line).
+    static void Field(GameObject go, string path, string value)
+    {
+        string[] p = path.Split('.');
+        Component c = go.GetComponent(Script(p[0]));
+        FieldInfo f = c.GetType().GetField(p[1]) ?? throw new ArgumentException("prefabs.txt: no field " + path);
+        f.SetValue(c, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
     }
 
     static Vector3 Vec(string s)

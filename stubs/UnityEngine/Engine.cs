@@ -140,12 +140,13 @@ namespace UnityEngine
             if (y is IEnumerator nested) co.waitFor = StartCoroutine(co.owner, nested, null);
         }
 
+        // A script made during this frame waits for its Start, in the next frame, before its first update.
         static void Each(string method)
         {
             foreach (var go in live.ToArray())
                 if (go && go.activeInHierarchy)
                     foreach (var c in go.components.ToArray())
-                        if (Runs(c)) Guard(() => Send(c, method, new object[0]));
+                        if (Runs(c) && ((MonoBehaviour)c).started) Guard(() => Send(c, method, new object[0]));
         }
 
         static void Guard(Action a)

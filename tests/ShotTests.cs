@@ -1,0 +1,39 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 10 and 11: a gem shoots creatures; a creature dies and pays.</summary>
+public class ShotTests : MapGame
+{
+    [Fact]
+    public void AGemShotHurtsACreatureByItsDamageLessArmourFreezesItAndShowsTheNumber()
+    {
+        PlayerPrefsX.SetBool("OPT_MOBD", true);
+        PlayerPrefs.Save();
+        PlayFirstWave(20, 4, setup: "drop B_btower Buildable");
+        var gem = Get<GEM>("GEM(Clone)");
+        bool flew = false;
+        Assert.True(Until(() => { flew |= GameObject.Find("GemS(Clone)"); return Mob && Mob.HEALTH < 20; }, 500));
+        Assert.True(flew);
+        // The shot's whole damage over the ceiling of the root of the armour (2); blue adds no bonus (GradE_freqMX).
+        float damage = (int)gem.GradE_dmg / 2f + gem.GradE_freqMX;
+        Assert.Equal(20 - damage, Mob.HEALTH, 3);
+        Assert.True(Mob.Freeze < 0.9f);
+        Assert.Equal(damage.ToString("F0"), Mob.transform.Find("GUIhC(Clone)").GetComponent<TextMesh>().text);
+    }
+
+    [Fact]
+    public void AKilledCreaturePaysItsValueAndTheLastWaveClearedWinsTheMap()
+    {
+        PlayFirstWave(1, 1, waves: 1, setup: "drop B_btower Buildable");
+        int earned = Earned;
+        Assert.True(Until(() => Mob, 100));
+        int value = 0;
+        Assert.True(Until(() => { if (Mob) value = Mob.Value; return !Mob; }, 300));
+        Assert.Equal(earned + value, Earned);
+        Assert.Equal(1, Server.SCORES_MOB);
+        Assert.Equal(0, Server.COUNTX);
+        Assert.Equal(500, Server.OIL);
+        Assert.True(Until(() => Server.WON == 1, 300));
+        Assert.True(GameObject.Find("GUIv(Clone)"));
+    }
+}
