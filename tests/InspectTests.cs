@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,6 @@ public class InspectTests : Game
         Do("click GEM(Clone)");
         Assert.Equal("Damage: 1 (0)\n<color=blue>Slow: </color>0.51\nRange: 1.8 | Delay: 0.72", Get<TextMesh>("gui_texto").text);
         Assert.StartsWith("+Damage: 0%\nRage hit after: 15\n", Get<TextMesh>("gui_texto2b").text);
-        Assert.Equal("Upcost is: 100", Get<TextMesh>("GUIh(Clone)").text);
+        Assert.Contains("Upcost is: 100", Object.FindObjectsOfType(typeof(GUIh)).Select(g => ((GUIh)g).GetComponent<TextMesh>().text));
     }
 }

@@ -139,6 +139,7 @@ namespace UnityEngine
             if (y is IEnumerator nested) co.waitFor = StartCoroutine(co.owner, nested, null);
         }
 
+        // A script made during this frame waits for its Start, in the next frame, before its first update.
         static void Each(string method)
         {
             foreach (var go in live.ToArray())
