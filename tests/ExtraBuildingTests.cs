@@ -8,7 +8,7 @@ public class ExtraBuildingTests : Game
     public void EachBuildingIsPaidGivesItsBonusShowsItsOwnerAndIsSoldBack()
     {
         for (int n = 1; n <= 4; n++) PlayerPrefs.SetInt("UGemU" + n, 1); // the save holds one of each, as the shop leaves it
-        GemDragTests.OpenMap();
+        GemDragTests.PausedMap();
         Assert.Equal((1, 1, 0.72f), (Server.ExtraOil, Server.ExtraBase, Server.ExtraArmor));
         var buildings = new[] {
             ("E_sunr", "Sun receiver", 800, (2, 1), (1, 1)), ("E_mill", "Repair Mill", 800, (1, 5), (1, 3)),

@@ -19,6 +19,12 @@ public abstract class Game : IDisposable
         return output;
     }
 
+    // Hosts and opens map 1 with the limits its map button would send: the gem colours (red green blue), the
+    // waves and the oil given.
+    protected static void OpenMap(int oil = 500, int waves = 5, string colours = "0 0 1") =>
+        Do("send netWorld iStartHost", "frames 10", $"send netWorld SetGemLimits {colours} 0 0 0 0 {waves} {oil} 1 1 120 120 100 0 0 0 0 0 0",
+            "click Maslyatnya1", "frames 60");
+
     protected static server Server => GameObject.Find("netWorld").GetComponent<server>();
 
     protected static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();

@@ -4,18 +4,20 @@ using Xunit;
 /// <summary>Job 12: a gem dragged and dropped on a button, a gem, a tower, the Exploser or the base.</summary>
 public class GemDragTests : Game
 {
-    // Hosts and opens map 1 with the given gem colours (red green blue) and energy, then pauses the game so
-    // that no income comes in while energy is counted.
-    internal static void OpenMap(string colours = "0 0 1", int oil = 5000) =>
-        Do("send netWorld iStartHost", "frames 10", $"send netWorld SetGemLimits {colours} 0 0 0 0 5 {oil} 1 1 120 120 100 0 0 0 0 0 0",
-            "click Maslyatnya1", "frames 60", "send netWorld setPause True");
+    // Opens map 1 with the given gem colours and much energy, then pauses the game so that no income comes in
+    // while energy is counted.
+    internal static void PausedMap(string colours = "0 0 1", int oil = 5000)
+    {
+        OpenMap(oil, 5, colours);
+        Do("send netWorld setPause True");
+    }
 
     static GEM Gem => Get<GEM>("GEM(Clone)");
 
     [Fact]
     public void AGemIsUpgradedGetsItsTypeUpCyclesItsPriorityAndIsSold()
     {
-        OpenMap();
+        PausedMap();
         Do("drop B_btower Buildable", "frames 5");
         int energy = Server.clOILe;
         Do("drop GEM(Clone) B_gUpC(Clone)", "drop GEM(Clone) B_gUpC2(Clone)");
@@ -37,7 +39,7 @@ public class GemDragTests : Game
     [Fact]
     public void GemsAreSwappedMergedMovedAndSacrificed()
     {
-        OpenMap("1 0 1");
+        PausedMap("1 0 1");
         Do("drop B_btower Buildable", "frames 5", "drop B_btower Buildable2", "frames 5");
         var towers = GameObject.FindGameObjectsWithTag("HolyTower");
         GEM red = Gem, blue = GameObject.FindGameObjectsWithTag("GeM")[1].GetComponent<GEM>();

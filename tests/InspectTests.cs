@@ -8,7 +8,7 @@ public class InspectTests : Game
     [Fact]
     public void ACreatureIsMarkedWithItsStatsAndAGemShowsItsStatsAndUpgradeCost()
     {
-        GemDragTests.OpenMap();
+        GemDragTests.PausedMap();
         Do("drop B_btower Buildable", "frames 5");
         // A creature as the wave spawner makes one: health 10, armour 2, type 1, level 3, value 5, model 0.
         var mob = (GameObject)Network.Instantiate(Resources.Load("V_mob"), new Vector3(0, 2, -0.5f), Quaternion.identity, 0);

@@ -4,11 +4,6 @@ using Xunit;
 /// <summary>Job 8: building a gem tower.</summary>
 public class TowerTests : Game
 {
-    // Hosts and opens map 1 with the gem limits its map button would send: blue gems, 5 waves, 500 oil.
-    protected static void OpenMap(int oil = 500) =>
-        Do("send netWorld iStartHost", "frames 10", $"send netWorld SetGemLimits 0 0 1 0 0 0 0 5 {oil} 1 1 120 120 100 0 0 0 0 0 0",
-            "click Maslyatnya1", "frames 60");
-
     [Fact]
     public void ATowerDroppedOnABuildableSpotIsPaidForAndGetsAGem()
     {

@@ -5,11 +5,6 @@ using Xunit;
 /// <summary>A game on map 1, for the jobs that play on it.</summary>
 public abstract class MapGame : Game
 {
-    // Hosts and opens map 1 with the limits its map button would send: blue gems, the waves and the oil given.
-    protected static void OpenMap(int oil = 500, int waves = 5) =>
-        Do("send netWorld iStartHost", "frames 10", $"send netWorld SetGemLimits 0 0 1 0 0 0 0 {waves} {oil} 1 1 120 120 100 0 0 0 0 0 0",
-            "click Maslyatnya1", "frames 60");
-
     // The wave tables are random; this makes wave 1 one plain creature (no acid rain) of the given health and armour, type 3.
     protected static void FirstWave(int health, int armor)
     {
