@@ -134,12 +134,12 @@ public static class Host
                 return said;
             case "key":
                 if (!Enum.TryParse(w[1], true, out KeyCode key)) return "no key " + w[1];
-                Engine.Frame(() => { Input.keyDown = key; Event.current = new Event { type = EventType.KeyDown, keyCode = key }; });
+                Engine.Frame(() => { Input.keyDown = key; Event.current = new Event { type = EventType.KeyDown }; });
                 Event.current = new Event();
                 return "";
             case "type":
                 Engine.Frame(() => GUI.typed = line.Trim().Substring(5));
-                Engine.Frame(() => { Input.keyDown = KeyCode.Return; Event.current = new Event { type = EventType.KeyDown, keyCode = KeyCode.Return, character = '\n' }; });
+                Engine.Frame(() => { Input.keyDown = KeyCode.Return; Event.current = new Event { type = EventType.KeyDown, character = '\n' }; });
                 Event.current = new Event();
                 GUI.typed = null;
                 return "";

@@ -67,7 +67,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f, pitch = 1f, time;
+        public float volume = 1f, time;
         public bool loop, isPlaying;
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
@@ -80,14 +80,14 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public Color startColor = Color.white;
-        public float startSize = 1f, emissionRate, startSpeed = 1f, startLifetime = 1f;
-        public bool isPlaying = true, loop = true, enableEmission = true;
+        public float startSize = 1f, emissionRate;
+        public bool isPlaying = true, loop = true;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void Emit(int count) { }
     }
 
-    public struct Particle { public Vector3 position, velocity; public float size, energy; public Color color; }
+    public struct Particle { public Vector3 position; }
     public class ParticleEmitter : Component
     {
         public Particle[] particles = new Particle[0];
@@ -116,17 +116,12 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true, isTrigger;
+        public bool enabled = true;
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
-    public class BoxCollider : Collider { }
     public class MeshCollider : Collider { }
 
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity;
-        public bool useGravity = true;
-    }
+    public class Rigidbody : Component { }
 
     public class Animation : Behaviour
     {

@@ -97,13 +97,12 @@ namespace UnityEngine
         public static bool isClient => peerType == NetworkPeerType.Client;
         public static NetworkPlayer player => new NetworkPlayer();
         public static NetworkPlayer[] connections => new NetworkPlayer[0];
-        public static int maxConnections;
         internal static void Reset() { peerType = NetworkPeerType.Disconnected; MasterServer.hosts.Clear(); }
 
         public static bool HavePublicAddress() => false;
         public static NetworkConnectionError InitializeServer(int connections, int listenPort, bool useNat)
         {
-            maxConnections = connections; port = listenPort; peerType = NetworkPeerType.Server;
+            port = listenPort; peerType = NetworkPeerType.Server;
             Engine.later.Add(() => Engine.SendAll("OnServerInitialized"));
             return NetworkConnectionError.NoError;
         }
@@ -139,22 +138,18 @@ namespace UnityEngine
 
     public class HostData
     {
-        public string gameType, gameName, comment;
+        public string gameName;
         public string[] ip;
-        public int port, connectedPlayers, playerLimit;
-        public bool useNat, passwordProtected;
+        public int port;
     }
 
     public static class MasterServer
     {
         internal static List<HostData> hosts = new List<HostData>();
-        public static string ipAddress;
-        public static int port;
-        public static void RegisterHost(string gameType, string gameName) => RegisterHost(gameType, gameName, "");
         public static void RegisterHost(string gameType, string gameName, string comment)
         {
             UnregisterHost();
-            hosts.Add(new HostData { gameType = gameType, gameName = gameName, comment = comment, ip = new[] { Network.player.ipAddress }, port = Network.port, connectedPlayers = 1, playerLimit = Network.maxConnections + 1 });
+            hosts.Add(new HostData { gameName = gameName, ip = new[] { Network.player.ipAddress }, port = Network.port });
         }
         public static void UnregisterHost() => hosts.Clear();
         public static void RequestHostList(string gameType) { }

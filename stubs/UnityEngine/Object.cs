@@ -87,7 +87,6 @@ namespace UnityEngine
         public bool activeInHierarchy => activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActive(bool value) => activeFlag = value;
-        public bool CompareTag(string t) => tag == t;
 
         public Component GetComponent(Type type)
         {
@@ -95,14 +94,7 @@ namespace UnityEngine
             return Builtin.Is(type) && !destroyed ? AddComponent(type) : null;
         }
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
         public Component[] GetComponents(Type type) => components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
-        public Component GetComponentInChildren(Type type)
-        {
-            if (activeInHierarchy) foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            foreach (Transform child in transform) { var c = child.gameObject.GetComponentInChildren(type); if (c) return c; }
-            return null;
-        }
         public Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type);
@@ -114,14 +106,6 @@ namespace UnityEngine
         }
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-        public void SendMessage(string method) => SendMessage(method, null);
-        public void SendMessage(string method, object value) { foreach (var c in components.ToArray()) Engine.Send(c, method, value == null ? new object[0] : new[] { value }, true); }
-        public void SendMessage(string method, object value, SendMessageOptions options) => SendMessage(method, value);
-        public void BroadcastMessage(string method, object value)
-        {
-            SendMessage(method, value);
-            foreach (Transform child in transform) child.gameObject.BroadcastMessage(method, value);
-        }
 
         public Renderer renderer => GetComponent<Renderer>();
         public AudioSource audio => GetComponent<AudioSource>();
@@ -210,12 +194,7 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public Component[] GetComponents(Type type) => gameObject.GetComponents(type);
-        public Component GetComponentInChildren(Type type) => gameObject.GetComponentInChildren(type);
-        public void SendMessage(string method, object value) => gameObject.SendMessage(method, value);
-        public void SendMessage(string method) => gameObject.SendMessage(method);
-        public bool CompareTag(string t) => gameObject.tag == t;
         public Renderer renderer => gameObject.renderer;
         public AudioSource audio => gameObject.audio;
         public NetworkView networkView => gameObject.networkView;
@@ -313,10 +292,7 @@ namespace UnityEngine
             position = point + q * (position - point);
             rotation = q * rotation;
         }
-        public void LookAt(Transform t) => rotation = Quaternion.LookRotation(t.position - position);
-        public void LookAt(Vector3 p) => rotation = Quaternion.LookRotation(p - position);
     }
 
     public enum Space { World, Self }
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

@@ -60,9 +60,7 @@ namespace UnityEngine
         public static string persistentDataPath { get { string p = Path.Combine(folder, "persistent"); Directory.CreateDirectory(p); return p; } }
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
-        public static int loadedLevel;
-        public static void LoadLevel(int level) { loadedLevel = level; Engine.levelToLoad = level; }
-        public static void Quit() { }
+        public static void LoadLevel(int level) => Engine.levelToLoad = level;
     }
 
     public static class PlayerPrefs
@@ -218,7 +216,6 @@ namespace UnityEngine
     public class Event
     {
         public EventType type = EventType.Repaint;
-        public KeyCode keyCode;
         public char character;
         public static Event current = new Event();
         public void Use() => type = EventType.Used;
