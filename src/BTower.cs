@@ -63,7 +63,7 @@ public class BTower : MonoBehaviour {
 	if (Network.peerType == NetworkPeerType.Server)
 		{
 	if (stFuS.OIL < HEALTHm)
-		stFuS.networkView.RPC("SetUpd", RPCMode.Others, stFuS.ExtraBase);
+		stFuS.networkView.RPC("SetUpd", RPCMode.All, stFuS.ExtraBase);
 	}
 	}
 }

@@ -205,7 +205,7 @@ public class ExtraTowers : MonoBehaviour {
 			}
 			
 			if (Exid == 3) {
-				stFuS.networkView.RPC("SetExtraArmor", RPCMode.AllBuffered, -3f);
+				stFuS.networkView.RPC("SetExtraArmor", RPCMode.AllBuffered, -1 * (stFuS.ExtraArmor * 0.5f));
 			}
 			
 			// Set before the network destroy so that a repeated call during teardown does nothing.

@@ -111,7 +111,7 @@ public static class Host
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return "";
         GameObject a = w.Length > 1 ? Named(w[1]) : null, b;
-        if (w.Length > 1 && !a && w[0] != "frames" && w[0] != "key" && w[0] != "type") return "no object named " + w[1];
+        if (w.Length > 1 && !a && w[0] != "frames" && w[0] != "key" && w[0] != "type" && w[0] != "wheel") return "no object named " + w[1];
         switch (w[0])
         {
             case "frames":
@@ -137,8 +137,12 @@ public static class Host
                 Engine.Frame(() => { Input.keyDown = key; Event.current = new Event { type = EventType.KeyDown }; });
                 Event.current = new Event();
                 return "";
+            case "wheel":
+                Engine.Frame(() => { Input.mouseHeld = true; Input.axes["Mouse ScrollWheel"] = float.Parse(w[1], CultureInfo.InvariantCulture); });
+                Input.mouseHeld = false;
+                return "";
             case "type":
-                Engine.Frame(() => GUI.typed = line.Trim().Substring(5));
+                Engine.Frame(() => GUI.typed = line.Trim().Substring(4).TrimStart());
                 Engine.Frame(() => { Input.keyDown = KeyCode.Return; Event.current = new Event { type = EventType.KeyDown, character = '\n' }; });
                 Event.current = new Event();
                 GUI.typed = null;
@@ -194,21 +198,14 @@ public static class Host
         v is string s ? s : v is IEnumerable e ? "[" + string.Join(", ", e.Cast<object>().Take(64).Select(Value)) + "]"
         : v is Object u ? (u ? u.name : "null") : v is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : v?.ToString() ?? "null";
 
-    /// <summary>The end of the program: Unity sends OnApplicationQuit and writes PlayerPrefs.</summary>
-    public static void Quit()
-    {
-        Engine.SendAll("OnApplicationQuit");
-        PlayerPrefs.Save();
-    }
-
     public static void Main()
     {
         Launch(Directory.GetCurrentDirectory());
-        for (string line; (line = Console.ReadLine()) != null;)
+        for (string line; !Engine.quit && (line = Console.ReadLine()) != null;)
         {
             string output = Do(line);
             if (output != "") Console.WriteLine(output);
         }
-        Quit();
+        Application.Quit();
     }
 }

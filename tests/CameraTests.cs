@@ -18,8 +18,7 @@ public class CameraTests : Game
         Server.OPT_C3D = true;
         Do("click Maslyatnya1", "frames 60");
         Assert.False(Camera.main.orthographic);
-        Engine.Frame(() => { Input.mouseHeld = true; Input.axes["Mouse ScrollWheel"] = 5f; });
-        Input.mouseHeld = false;
+        Do("wheel 5");
         Assert.Equal(12f, Camera.main.transform.position.z);
 
         Do("send Camera(Clone) Shake 10", "frames 2");

@@ -14,7 +14,7 @@ public class ChatTests : Game
         Assert.True(Chat.showChat);
         Do("key Y");
         Assert.False(Chat.showChat);
-        Host.Quit();
+        Application.Quit();
         Assert.Contains("Anonymous  hello", File.ReadAllText(Path.Combine(folder, "masslog0")));
     }
 
@@ -22,7 +22,7 @@ public class ChatTests : Game
     public void AChatLineAfterTheLogIsClosedDoesNotThrow()
     {
         int logged = Debug.log.Count;
-        Do("frames 2", "send netWorld LOGCLOSE", "key Y", "type hello");
+        Do("frames 2", "send netWorld LOGCLOSE", "key Y", "type", "type hello");
         Assert.DoesNotContain(Debug.log.Skip(logged), l => l.StartsWith("Exception"));
     }
 }

@@ -14,7 +14,7 @@ public class EnhancerTests : Game
     public void PartsDroppedInThePanelChangeTheBonusesAndAreSavedForTheNextLaunch()
     {
         // The first launch stores one part in slot 0 (damage +6%); ECreaTri makes a second in slot 1.
-        Do("send netWorld iStartHost", "frames 10", "send netWorld ECreaTri 1 0", "send netWorld ECreaSlotsRest", "frames 5");
+        Do("send netWorld iStartHost", "frames 10", "send netWorld ECreaTri 1 0", "click B_gui3_1", "frames 5");
         float[] made = Slot(Server.partSlotsArray, 1);
         Assert.True(made[0] > 0);
 
@@ -35,9 +35,10 @@ public class EnhancerTests : Game
         Assert.Equal(0, Server.SCORES_MONTEMP);
         Assert.Equal(new[] { made[0] + 2, 1f }, Slot(Server.partSlotsArrayTemp, 14).Take(2));
 
-        Do("send netWorld ECreaSlotsApply", "frames 1");
+        Do("click B_gui3_1", "frames 1");
         Assert.False(GameObject.Find("GUI5(Clone)"));
-        Host.Quit();
+        Do("click B_gui3_4"); // Exit
+        Assert.True(Engine.quit);
         Host.Launch(folder);
         Do("send netWorld iStartHost", "frames 10");
         Assert.Equal(new[] { made[0] + 2, 1f }, Slot(Server.partSlotsArray, 14).Take(2));

@@ -29,7 +29,7 @@ public class ExtraBuildingTests : Game
             Assert.Equal(energy + price, Server.clOILe);
             Assert.False(GameObject.Find(name + "(Clone)"));
             Assert.Equal(afterSale, (Server.ExtraOil, Server.ExtraBase));
-            if (n == 3) Assert.True(Server.ExtraArmor < armor);
+            if (n == 3) Assert.Equal(armor, Server.ExtraArmor); // half of the doubled armour is withdrawn
             if (n == 4) Assert.Equal(1000f, Get<GemSplash>("GemSplash(Clone)").GEMdmg);
             Do("frames 20");
         }

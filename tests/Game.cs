@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -19,11 +20,15 @@ public abstract class Game : IDisposable
         return output;
     }
 
-    // Hosts and opens map 1 with the limits its map button would send: the gem colours (red green blue), the
-    // waves and the oil given.
-    protected static void OpenMap(int oil = 500, int waves = 5, string colours = "0 0 1") =>
-        Do("send netWorld iStartHost", "frames 10", $"send netWorld SetGemLimits {colours} 0 0 0 0 {waves} {oil} 1 1 120 120 100 0 0 0 0 0 0",
-            "click Maslyatnya1", "frames 60");
+    // Hosts and opens map 1 by its map button, with the gem colours (red green blue), the waves and the oil given.
+    protected static void OpenMap(int oil = 500, int waves = 5, string colours = "0 0 1")
+    {
+        Do("send netWorld iStartHost", "frames 10");
+        var map = Get<Buttons>("Maslyatnya1");
+        int[] rgb = colours.Split(' ').Select(int.Parse).ToArray();
+        (map.OIL, map.WAVEm, map.cAvalR, map.cAvalG, map.cAvalB) = (oil, waves, rgb[0], rgb[1], rgb[2]);
+        Do("click Maslyatnya1", "frames 60");
+    }
 
     protected static server Server => GameObject.Find("netWorld").GetComponent<server>();
 

@@ -34,6 +34,7 @@ public class GemDragTests : Game
         Assert.Equal(energy + 50, Server.clOILe);
         Assert.False(GameObject.Find("GEM(Clone)"));
         Assert.False(Get<HolyTower>("A_HolyTowerS(Clone)").GradEp);
+        Assert.False(GameObject.Find("GemCircle(Clone)")); // each press's ring goes with the gem's buttons
     }
 
     [Fact]

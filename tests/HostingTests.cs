@@ -48,6 +48,7 @@ public class HostingTests : Game
         Assert.Equal(1, Server.LEVEL);
         Assert.True(GameObject.Find("L1(Clone)"));
         Assert.Equal(59, Server.SPAWNTIMER);
+        Assert.Equal((2, 1, 500), (Server.WAVEm, Server.cAvalB, Server.OILtemp)); // Maslyatnya1's saved values
         Assert.True(Camera.main.orthographic);
     }
 

@@ -12,7 +12,7 @@ public class LaunchTests : Game
         Assert.Equal(1, PlayerPrefsX.GetIntArray("SMapA")[1]);
         Assert.Equal(21, SlotsArray.Load().length);
         PlayerPrefs.SetInt("SCORES_LEVEL", 7);
-        Host.Quit();
+        Application.Quit();
         Assert.Contains("Press Y to open-close", File.ReadAllText(Path.Combine(folder, "masslog0")));
 
         Host.Launch(folder);

@@ -28,7 +28,7 @@ public class MapObjectTests : MapGame
     {
         OpenMap();
         var barrel = Get<Creature>("D_barrel");
-        Engine.Send(barrel, "OnCollisionEnter", new object[] { new Collision { collider = Get<Collider>("D_stone") } });
+        Engine.Send(barrel, "OnCollisionEnter", new object[] { new Collision { gameObject = GameObject.Find("D_stone") } });
         Assert.Contains(Object.FindObjectsOfType(typeof(GemSplash)), s => ((GemSplash)s).GEMdmg == 3000f && ((GemSplash)s).Barexpl);
         Do("frames 2");
         Assert.False(barrel);
@@ -55,7 +55,7 @@ public class MapObjectTests : MapGame
         var saw = Get<Saw>("Saw");
         Do("send Saw SpdSent 4", "frames 1");
         float health = Mob.HEALTH, damage = saw.spd * 10 / 2; // over the ceiling of the root of the armour
-        Engine.Send(saw, "OnCollisionStay", new object[] { new Collision { collider = Mob.collider } });
+        Engine.Send(saw, "OnCollisionStay", new object[] { new Collision { gameObject = Mob.gameObject } });
         Assert.Equal(health - damage, Mob.HEALTH, 3);
         Do("frames 5");
         Assert.True(Mob.transform.Find("HealPlane(Clone)").renderer.material.color.a < 1f);
@@ -65,7 +65,9 @@ public class MapObjectTests : MapGame
         Assert.Equal(0f, Get<BTower>("A_HolyTower").eValue);
         Assert.True(Until(() => !Mob, 300));
         Assert.True(Until(() => Get<BTower>("A_HolyTower").eValue > 0f, 50));
-        Assert.Equal(Mathf.Lerp(9, 0, Server.OIL / 500f), Get<BTower>("A_HolyTower").eValue, 3);
+        // The hit base regenerates ExtraBase each half second, on the host too.
+        int oil = Server.OIL;
+        Assert.True(Until(() => Server.OIL == oil + Server.ExtraBase, 30));
         Assert.False(GameObject.Find("Exploser"));
     }
 

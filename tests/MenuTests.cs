@@ -26,7 +26,8 @@ public class MenuTests : Game
         // No script of the game opens LGui or LGui2 (the map buttons of the original did): made here as they would be.
         Object.Instantiate(Resources.Load("LGui"));
         Object.Instantiate(Resources.Load("LGui2"));
-        Do("send netWorld SetGemLimits 1 1 0 0 0 0 0 5 500 1 1 120 120 100 0 0 0 0 0 0", "frames 1", "click Gem1", "click Gem2");
+        (Server.cAvalR, Server.cAvalG) = (1, 1);
+        Do("frames 1", "click Gem1", "click Gem2");
         Assert.StartsWith("Камни", Text("tText"));
         Assert.Equal("Сбросить игру?", Text("txt1"));
         Assert.Equal((0, 1, 5), (Server.cAvalR, Server.cAvalG, Server.gemPoly));

@@ -22,6 +22,16 @@ public class ShotTests : MapGame
     }
 
     [Fact]
+    public void ARedGemsSplashHurtsTheCreatureItLandsOn()
+    {
+        PlayFirstWave(1000, 1, colours: "1 0 0", setup: "drop B_btower Buildable");
+        Assert.True(Get<GEM>("GEM(Clone)").GradE_spla > 0);
+        Assert.True(Until(() => Mob, 100));
+        var mob = Mob;
+        Assert.True(Until(() => mob && mob.HEALTH < 1000, 500));
+    }
+
+    [Fact]
     public void AKilledCreaturePaysItsValueAndTheLastWaveClearedWinsTheMap()
     {
         PlayFirstWave(1, 1, waves: 1, setup: "drop B_btower Buildable");

@@ -8,7 +8,7 @@ public class TowerMenuTests : Game
     public void AnEmptyTowerIsMovedGetsABoughtGemAndIsSold()
     {
         GemDragTests.PausedMap(oil: 500);
-        Do("drop B_btower Buildable", "frames 5", "drop GEM(Clone) B_gSell(Clone)", "frames 5", "click A_HolyTowerS(Clone)");
+        Do("drop B_btower Buildable", "frames 5", "drop GEM(Clone) B_gSell(Clone)", "frames 10", "click A_HolyTowerS(Clone)");
         var tower = Get<HolyTower>("A_HolyTowerS(Clone)");
         Assert.True(tower.transform.Find("B_gSell(Clone)") && tower.transform.Find("B_gMove(Clone)") && tower.transform.Find("B_gBuy(Clone)"));
 

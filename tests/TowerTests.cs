@@ -8,6 +8,7 @@ public class TowerTests : Game
     public void ATowerDroppedOnABuildableSpotIsPaidForAndGetsAGem()
     {
         OpenMap();
+        Do("click D_stone"); // the stone stands clear of the spot
         int energy = Server.clOILe;
         Do("drop B_btower Buildable", "frames 5");
         var tower = Get<HolyTower>("A_HolyTowerS(Clone)");

@@ -14,12 +14,12 @@ public abstract class MapGame : Game
 
     // Plays map 1 from the start (and the setup lines) up to the coming of wave 1 (as FirstWave), called by the wave
     // button. A dragonfly flies with a wave 1 time in 79; these tests want the creature alone, so then it plays again.
-    protected void PlayFirstWave(int health, int armor, int oil = 500, int waves = 5, params string[] setup)
+    protected void PlayFirstWave(int health, int armor, int oil = 500, int waves = 5, string colours = "0 0 1", params string[] setup)
     {
         do
         {
             Host.Launch(folder);
-            OpenMap(oil, waves);
+            OpenMap(oil, waves, colours);
             Do(setup);
             FirstWave(health, armor);
             Do("click B_wave");
@@ -66,7 +66,7 @@ public class WaveTests : MapGame
     {
         PlayFirstWave(20, 1, oil: 10);
         Assert.True(Until(() => Mob && Mob.TiD == 1, 300));
-        Assert.True(Until(() => !Mob, 1500, 10));
+        Assert.True(Until(() => !Mob, 1500));
         Assert.Equal(10 + Mathf.CeilToInt(-20 / Server.ExtraArmor), Server.OIL);
         Assert.True(Until(() => Server.WON == 2, 100));
         Assert.True(GameObject.Find("GUIv(Clone)"));

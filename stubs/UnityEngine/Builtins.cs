@@ -137,8 +137,6 @@ namespace UnityEngine
 {
     public class Collision
     {
-        public Collider collider;
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
+        public GameObject gameObject;
     }
 }

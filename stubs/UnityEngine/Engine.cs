@@ -37,11 +37,13 @@ namespace UnityEngine
         /// <summary>What the host builds when a level is loaded (the scene's objects).</summary>
         public static Action<int> buildScene;
         public static int frameCount;
+        /// <summary>Set by Application.Quit: the program ends.</summary>
+        public static bool quit;
 
         /// <summary>Forgets every object and setting, and keeps PlayerPrefs and files in the given folder.</summary>
         public static void Reset(string folder)
         {
-            live.Clear(); destroyQueue.Clear(); coroutines.Clear(); later.Clear(); levelToLoad = -1; frameCount = 0;
+            live.Clear(); destroyQueue.Clear(); coroutines.Clear(); later.Clear(); levelToLoad = -1; frameCount = 0; quit = false; touching.Clear();
             Time.time = 0f; Time.timeScale = 1f; Input.Clear(); Debug.log.Clear();
             Application.folder = folder;
             PlayerPrefs.Load();
@@ -164,6 +166,7 @@ namespace UnityEngine
                     foreach (var c in go.components.ToArray())
                         if (c is MonoBehaviour mb && Runs(c) && !mb.started) { mb.started = true; Guard(() => Send(c, "Start", new object[0])); }
             Each("FixedUpdate");
+            Collisions();
             Each("Update");
             foreach (var co in coroutines.ToArray()) if (!co.done && !Waiting(co)) Guard(() => Step(co));
             coroutines.RemoveAll(c => c.done);
@@ -181,6 +184,36 @@ namespace UnityEngine
             }
             Time.time += Time.deltaTime;
             frameCount++;
+        }
+
+        // Two active objects with colliders touch when they are within their reaches of each other: the scripts of each
+        // get OnCollisionEnter on the first frame they touch and OnCollisionStay on each later one.
+        static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
+        static readonly Dictionary<Type, bool> listens = new Dictionary<Type, bool>();
+
+        static bool Listens(Component c)
+        {
+            Type t = c.GetType();
+            if (!listens.TryGetValue(t, out bool l))
+                listens[t] = l = c is MonoBehaviour && (FindMethod(t, "OnCollisionEnter") ?? FindMethod(t, "OnCollisionStay")) != null;
+            return l;
+        }
+
+        static void Collisions()
+        {
+            var bodies = live.Where(go => go && go.activeInHierarchy && Physics.HasCollider(go)).ToArray();
+            var now = new HashSet<(GameObject, GameObject)>();
+            foreach (var a in bodies)
+                foreach (var c in a.components.ToArray())
+                    if (Listens(c))
+                        foreach (var b in bodies)
+                            if (a != b && (a.transform.position - b.transform.position).magnitude <= Physics.Reach(a) + Physics.Reach(b))
+                            {
+                                now.Add((a, b));
+                                string method = touching.Contains((a, b)) ? "OnCollisionStay" : "OnCollisionEnter";
+                                Guard(() => Send(c, method, new object[] { new Collision { gameObject = b } }));
+                            }
+            touching = now;
         }
 
         internal static void DestroyNow(Object obj)

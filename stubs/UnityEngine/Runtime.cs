@@ -61,6 +61,14 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static void LoadLevel(int level) => Engine.levelToLoad = level;
+        /// <summary>Ends the game, as Unity does: OnApplicationQuit is sent and PlayerPrefs are written; the start stops.</summary>
+        public static void Quit()
+        {
+            if (Engine.quit) return;
+            Engine.quit = true;
+            Engine.SendAll("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
     }
 
     public static class PlayerPrefs
@@ -172,8 +180,10 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(origin, direction, out _, direction.magnitude, defaultMask);
         public static bool CheckSphere(Vector3 position, float radius) => CheckSphere(position, radius, defaultMask);
         public static bool CheckSphere(Vector3 position, float radius, int mask) =>
-            Engine.live.Any(go => go && go.activeInHierarchy && (mask & (1 << go.layer)) != 0 && go.components.Any(c => c is Collider col && !c.destroyed && col.enabled)
-                && (go.transform.position - position).magnitude <= radius + Math.Max(Math.Abs(go.transform.lossyScale.x), Math.Abs(go.transform.lossyScale.y)));
+            Engine.live.Any(go => go && go.activeInHierarchy && (mask & (1 << go.layer)) != 0 && HasCollider(go) && (go.transform.position - position).magnitude <= radius + Reach(go));
+        internal static bool HasCollider(GameObject go) => go.components.Any(c => c is Collider col && !c.destroyed && col.enabled);
+        // How far an object's collider reaches from its position, for spheres and collisions: its scale.
+        internal static float Reach(GameObject go) => Math.Max(Math.Abs(go.transform.lossyScale.x), Math.Abs(go.transform.lossyScale.y));
     }
 
     public class Camera : Behaviour
