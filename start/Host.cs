@@ -94,10 +94,10 @@ public static class Host
     static GameObject Named(string name) =>
         GameObject.Find(name) ?? Engine.live.FirstOrDefault(g => g && g.name == name);
 
-    static void Mouse(GameObject over)
+    static void Mouse(GameObject over, float along = 0f)
     {
         Camera cam = Camera.main;
-        if (over && cam) Input.mousePosition = cam.WorldToScreenPoint(over.transform.position);
+        if (over && cam) Input.mousePosition = cam.WorldToScreenPoint(over.transform.position + over.transform.right * along);
     }
 
     static void Message(GameObject go, string method)
@@ -118,7 +118,7 @@ public static class Host
                 for (int i = int.Parse(w[1]); i > 0; i--) Engine.Frame();
                 return "";
             case "click":
-                Mouse(a);
+                Mouse(a, w.Length > 2 ? float.Parse(w[2], CultureInfo.InvariantCulture) : 0f);
                 Engine.Frame(() => { Input.mouseHeld = Input.mouseDown = true; Message(a, "OnMouseDown"); });
                 Engine.Frame(() => { Input.mouseHeld = false; Input.mouseUp = true; Message(a, "OnMouseUp"); Message(a, "OnMouseUpAsButton"); });
                 return "";

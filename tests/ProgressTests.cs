@@ -9,9 +9,12 @@ public class ProgressTests : Game
     public void OptionsAndProgressAreKeptAcrossARestart()
     {
         Do("send netWorld iStartHost", "frames 2", "send netWorld SeeUpgr True", "send netWorld SeeTri True", "send netWorld ECreaTri 3 1");
-        Do("frames 2", "click B_gui3_3", "frames 4", "click Slider", "type Bob");
+        Do("frames 2", "click B_gui3_3", "frames 4", "click Slider 1");
+        float full = Server.MusVolume;
+        Do("click Slider 0.5", "type Bob");
         float volume = Server.MusVolume;
-        Assert.NotEqual(0.72f, volume);
+        Assert.Equal(0.94f, full, 2);
+        Assert.Equal(full / 2, volume, 3);
         Assert.Equal("Bob", Server.PNAME);
         PlayerPrefs.SetString("Lang", "ru");
         Application.Quit();
