@@ -15,6 +15,7 @@ public class ProgressTests : Game
         float volume = Server.MusVolume;
         Assert.Equal(0.94f, full, 2);
         Assert.Equal(full / 2, volume, 3);
+        Assert.Equal(volume, GameObject.Find("MuSlider").transform.localScale.x);
         Assert.Equal("Bob", Server.PNAME);
         PlayerPrefs.SetString("Lang", "ru");
         Application.Quit();
