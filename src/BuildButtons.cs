@@ -16,8 +16,8 @@ public class B_gBuy : UnityEngine.MonoBehaviour {
     public void OnMouseUp() {
         if ((bool)(UnityEngine.Object)BuyOb) {
             // The fixed 50 deducted here matches the 50 that B_gSell adds back to its refund and
-            // to HTowerP.
-            stFuS.clOILe = stFuS.clOILe - 50;
+            // to HTowerP; it is paid only when the SetS below is sent.
+            if (!((HolyTower)(object)BuyOb.GetComponent(typeof(HolyTower))).GradEp) stFuS.clOILe = stFuS.clOILe - 50;
             if (stFuS.Lang == "ru") sTextS.MessAge = Boo.Lang.Runtime.RuntimeServices.op_Addition("Цена комбинирования: ", (object)stFuS.HGemC); else sTextS.MessAge = Boo.Lang.Runtime.RuntimeServices.op_Addition("Combine price is: ", (object)stFuS.HGemC);
             sTextS.tType = 3;
             sTextS.ReUpdate();

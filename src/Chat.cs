@@ -228,6 +228,7 @@ public class Chat: MonoBehaviour
     {
         if (!Network.isServer) return;
         playerName = name;
+        newEntry = new PlayerNode();
         newEntry.playerName = name;
         newEntry.networkPlayer = info.sender;
         playerList.Add(newEntry);

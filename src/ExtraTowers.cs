@@ -201,7 +201,7 @@ public class ExtraTowers : MonoBehaviour {
 			}
 			
 			if (Exid == 2) {
-				stFuS.networkView.RPC("SetExtraBase", RPCMode.AllBuffered, -1 * Mathf.RoundToInt(stFuS.ExtraBase * 0.5f));
+				stFuS.networkView.RPC("SetExtraBase", RPCMode.AllBuffered, -4);
 			}
 			
 			if (Exid == 3) {

@@ -176,6 +176,11 @@ public class mus : MonoBehaviour
                 {
                     print("track " + X1 + " exist, try dounload other");
                     numbertry++;
+                    if (numbertry > 9)
+                    {
+                        FullList = true;
+                        yield break;
+                    }
                     StartCoroutine(DownloadTr(numbero));
                     yield break;
                 }

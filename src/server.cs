@@ -943,9 +943,9 @@ public class server : MonoBehaviour
             for (; slotIndex < 21; slotIndex++)
             {
                 if (t == isTrue)
-                    slot = new Array(new object[1] { partSlotsArray[slotIndex] });
+                    slot = new Array((IEnumerable)partSlotsArray[slotIndex]);
                 else
-                    slot = new Array(new object[1] { partSlotsArrayTemp[slotIndex] });
+                    slot = new Array((IEnumerable)partSlotsArrayTemp[slotIndex]);
                 type1 = RuntimeServices.UnboxInt32(slot[3]);
                 type2 = RuntimeServices.UnboxInt32(slot[5]);
                 type3 = RuntimeServices.UnboxInt32(slot[7]);

@@ -25,4 +25,13 @@ public class ChatTests : Game
         Do("frames 2", "send netWorld LOGCLOSE", "key Y", "type", "type hello");
         Assert.DoesNotContain(Debug.log.Skip(logged), l => l.StartsWith("Exception"));
     }
+
+    [Fact]
+    public void EachReportedNameIsListedOnTheServer()
+    {
+        Do("send netWorld iStartHost", "frames 2");
+        Chat.networkView.RPC("TellServerOurName", RPCMode.Server, "Ann");
+        Chat.networkView.RPC("TellServerOurName", RPCMode.Server, "Bob");
+        Assert.Equal(new[] { "Ann", "Bob" }, Chat.playerList.Cast<PlayerNode>().Select(n => n.playerName));
+    }
 }

@@ -11,8 +11,8 @@ public class ExtraBuildingTests : Game
         GemDragTests.PausedMap();
         Assert.Equal((1, 1, 0.72f), (Server.ExtraOil, Server.ExtraBase, Server.ExtraArmor));
         var buildings = new[] {
-            ("E_sunr", "Sun receiver", 800, (2, 1), (1, 1)), ("E_mill", "Repair Mill", 800, (1, 5), (1, 3)),
-            ("E_tower", "Tech monument", 800, (1, 3), (1, 3)), ("E_barrel", "Barrel", 100, (1, 3), (1, 3)) };
+            ("E_sunr", "Sun receiver", 800, (2, 1), (1, 1)), ("E_mill", "Repair Mill", 800, (1, 5), (1, 1)),
+            ("E_tower", "Tech monument", 800, (1, 1), (1, 1)), ("E_barrel", "Barrel", 100, (1, 1), (1, 1)) };
         for (int n = 1; n <= 4; n++)
         {
             var (name, type, price, oilAndBase, afterSale) = buildings[n - 1];

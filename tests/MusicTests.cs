@@ -39,4 +39,13 @@ public class MusicTests : Game
         int[] picked = Enumerable.Range(0, 30).Select(_ => { Do("send mus1 GetAudio"); return Player("mus1").numbert; }).ToArray();
         Assert.Contains(2, picked);
     }
+
+    [Fact]
+    public void WithEveryTrackStoredNoDownloadIsTriedAndTheMusicPlays()
+    {
+        Store(Enumerable.Range(1, 19).Select(n => "mmix" + n + ".ogg").ToArray());
+        Host.Launch(folder);
+        Do("frames 2");
+        Assert.True(Player("mus1").FullList && Player("mus1").audio.isPlaying);
+    }
 }

@@ -23,7 +23,10 @@ public class TowerMenuTests : Game
         Assert.Same(tower.transform, GameObject.Find("GEM(Clone)").transform.parent);
 
         Do("drop GEM(Clone) B_gSell(Clone)", "frames 5", "click A_HolyTowerS(Clone)");
+        tower.SetUpde(true, 0f); // the tower is taken while its menu is open: buying costs nothing
         energy = Server.clOILe;
+        Do("click B_gBuy(Clone)", "frames 2", "click A_HolyTowerS(Clone)");
+        Assert.Equal(energy, Server.clOILe);
         Do("click B_gSell(Clone)", "frames 2");
         Assert.Equal(energy + 50, Server.clOILe);
         Assert.Equal(100, Server.HTowerP);

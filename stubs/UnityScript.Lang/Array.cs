@@ -13,12 +13,7 @@ namespace UnityScript.Lang
         public Array() { }
         /// <summary>Copies the items of an enumerable.</summary>
         public Array(IEnumerable items) { foreach (object o in items) this.items.Add(o); }
-        /// <summary>The items given; a single enumerable given alone is copied item by item.</summary>
-        public Array(params object[] items)
-        {
-            if (items.Length == 1 && items[0] is IEnumerable e && !(items[0] is string)) foreach (object o in e) this.items.Add(o);
-            else this.items.AddRange(items);
-        }
+        public Array(params object[] items) => this.items.AddRange(items);
         public static implicit operator Array(System.Array a) => new Array((IEnumerable)a);
 
         /// <summary>As in a script array: reading past the end gives null, writing past it grows the array.</summary>
