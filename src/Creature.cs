@@ -43,6 +43,7 @@ public class Creature : MonoBehaviour
 		// Requires an object named "netWorld" with a server component in the scene; otherwise the
 		// cast throws here.
 		stFuS = (server)GameObject.Find("netWorld").GetComponent(typeof(server));
+		SaW = (Saw)GetComponent(typeof(Saw));
 	}
 
 	public virtual System.Collections.IEnumerator Start () {

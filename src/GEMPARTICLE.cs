@@ -128,7 +128,7 @@ public class GEMPARTICLE : MonoBehaviour
 	
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if (collision.gameObject.tag == "En" || collision.gameObject.tag == "Ex")
+		if (!this.Fly && (collision.gameObject.tag == "En" || collision.gameObject.tag == "Ex"))
 		{
 			this.OnDestr();
 		}

@@ -27,9 +27,10 @@ public class GemSFire : MonoBehaviour {
 	System.Collections.IEnumerator CloneSelf () {
 	bool i = true;
 		// Each tick schedules the next one before any early exit, so a pause skips the work but
-		// keeps the loop alive.
+		// keeps the loop alive; once the fire fades out (loop off below) no tick runs.
 		yield return new WaitForSeconds(0.16f);
 		
+	if (!particleSystem.loop) yield break;
 	StartCoroutine("CloneSelf");
 	
 	if (stFuS.gPause == i)

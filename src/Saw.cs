@@ -65,9 +65,11 @@ stFuS  = (server)GameObject.Find("netWorld").GetComponent(typeof(server));
    // With spd 4 and ARMOR 4 the damage is 4 * 10 / 2 = 20.
    DMG = Mathf.Abs(spd *10/ Mathf.CeilToInt(Mathf.Sqrt(EneVs.ARMOR)));
    
-   // eDMGar is never set back to 0, so it stays 1 for all later hits once it has been set.
+   // A fast hit on armour wears one point of it; any other hit wears none.
    if (EneVs.ARMOR > 1 && spd > 3)
    	eDMGar = 1;
+   else
+   	eDMGar = 0;
    	   
 	  if (EneVs.TRY == false)
 		EneVs.Heal(DMG,eDMGar);

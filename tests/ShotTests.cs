@@ -32,6 +32,23 @@ public class ShotTests : MapGame
     }
 
     [Fact]
+    public void AParkedEnergyShotHurtsOnlyOnceThoughCreaturesKeepTouchingIt()
+    {
+        PlayFirstWave(1000, 1);
+        Assert.True(Until(() => Mob, 100));
+        var shot = ((GameObject)Object.Instantiate(Resources.Load("GemS", typeof(GameObject)), Mob.transform.position, Quaternion.identity)).GetComponent<GEMPARTICLE>();
+        (shot.GEMdmg, shot.GradE_enerinc, shot.target) = (100, 1f, Mob.gameObject);
+        var touch = new object[] { new Collision { gameObject = Mob.gameObject } };
+        Engine.Send(shot, "OnCollisionEnter", touch);
+        Do("frames 2");
+        float health = Mob.HEALTH;
+        Assert.True(health < 1000);
+        Engine.Send(shot, "OnCollisionEnter", touch);
+        Do("frames 2");
+        Assert.Equal(health, Mob.HEALTH);
+    }
+
+    [Fact]
     public void AKilledCreaturePaysItsValueAndTheLastWaveClearedWinsTheMap()
     {
         PlayFirstWave(1, 1, waves: 1, setup: "drop B_btower Buildable");
