@@ -268,7 +268,7 @@ public class HolyTower : MonoBehaviour
 					}
 					else
 					{
-						this.sTextS.MessAge = "Ally tower";
+						this.sTextS.MessAge = "Tower of Kondr";
 					}
 				}
 				this.sTextS.tType = 3;

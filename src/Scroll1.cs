@@ -37,7 +37,7 @@ public class Scroll1 : MonoBehaviour {
     }
 	
 	public void ResetP (){
-		myTransform.position = myTransformP.position;
+		myTransform.position = myTransformL;
         myTransform.position = new Vector3(myTransform.position.x, myTransform.position.y, myTransform.position.z - 0.01f); 
 	}	
 
