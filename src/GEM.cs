@@ -274,8 +274,8 @@ public class GEM : MonoBehaviour
 				}
 			}
 		}
-		// Dark gems pause their firing loop while held; OnMouseUp starts it again.
-		if(gemPropDark == true) StopCoroutine("SlowUpdate");
+		// Own dark gems pause their firing loop while held; OnMouseUp starts it again.
+		if(gemPropDark == true && networkView.isMine && !hasGemo) StopCoroutine("SlowUpdate");
 	}
 	
 	public void GemText() {
@@ -410,6 +410,7 @@ public class GEM : MonoBehaviour
 					// Dropping on an Exploser detonates the gem there for 2*dmg*grade; the gem is
 					// then destroyed by Explode.
 					networkView.RPC("Explode", RPCMode.All, 2*GradE_dmg*GradE, GradE_spla, GradE_poiso, GradE_freeze, false, GradE_armdecr, KD);
+					SelecT = false;
 				} else if(((Object)sHitOB).name == "B_gUpC(Clone)") GemUp(true);
 				else if(((Object)sHitOB).name == "B_gUpC2(Clone)") GemUp(false);
 				else if(((Object)sHitOB).name == "B_gUpC5(Clone)") GemUpE();
@@ -458,17 +459,17 @@ public class GEM : MonoBehaviour
 					sHitGEM = hit.collider.gameObject;
 					GEM tr = (GEM)sHitGEM.GetComponent(typeof(GEM));
 					
-					// Merging needs a free, non-held target and enough energy. Total mods, shots
-					// and sell value are pooled. Grades and types must match for a real merge;
+					// Merging needs a free, non-held target and enough energy. Grades and types
+					// must match for a real merge, which pools total mods, shots and sell value;
 					// otherwise this gem just goes home.
 					if(tr.hasGemo == false && ShootA == false && SelecT == true)
 					if(stFuS.clOILe >= HGemC) {
 						if(tr.ShootA == true) {
 							
-							GradEmod = GradEmod + tr.GradEmod;
-							GradETotalShots = GradETotalShots + tr.GradETotalShots;
-							GSell = GSell +  tr.GSell + HGemC;
 							if(GradE == tr.GradE && gemType == tr.gemType){
+								GradEmod = GradEmod + tr.GradEmod;
+								GradETotalShots = GradETotalShots + tr.GradETotalShots;
+								GSell = GSell +  tr.GSell + HGemC;
 								// Channels combine by taking every channel set to 1 in the target,
 								// so red plus blue becomes purple (1,0,1). Other channel values
 								// are never copied.
@@ -541,7 +542,7 @@ public class GEM : MonoBehaviour
 			stFuS.HGemP = HGemC;
 			// SelecT is still true after most drops, so the gem snaps back to its home slot.
 			if(SelecT == true) ReturnGem();
-			if(gemPropDark == true) StartCoroutine("SlowUpdate");
+			if(gemPropDark == true && Network.isServer) StartCoroutine("SlowUpdate");
 		}
 	}
 	
@@ -678,6 +679,7 @@ public class GEM : MonoBehaviour
 	/// </summary>
 	public void RecounT () {
 		GradE_spla = 0;
+		GradE_poiso = 0;
 		GradE_freeze = 0;
 		GradE_armdecr = 0;
 		GradE_enerinc = 0;
@@ -709,7 +711,7 @@ public class GEM : MonoBehaviour
 		// Only a black colour keeps dark mode and its dark value; every other colour turns it off
 		// on all peers.
 		if(GradEColorC != new Vector3(0,0,0)) {
-			networkView.RPC("GemPropDark", RPCMode.AllBuffered, false);
+			if(networkView.isMine) networkView.RPC("GemPropDark", RPCMode.AllBuffered, false);
 			GradE_dark = 0;
 		}
 		
@@ -847,9 +849,9 @@ public class GEM : MonoBehaviour
 		GradE_dmg = GradE_dmg * GradE_dmgX;
 		
 		myTransform.eulerAngles = new Vector3(0,0,0);
-		// Argument order must match the RECOUNT parameters; the sender also applies its own values
-		// there because the mode includes itself.
-		networkView.RPC("RECOUNT", RPCMode.AllBuffered, GradE_dmg, GradE_spla, GradE_range, GradE_freq, GradE_poiso, 
+		// Argument order must match the RECOUNT parameters; only the owner sends, and it also
+		// applies its own values there because the mode includes itself.
+		if(networkView.isMine) networkView.RPC("RECOUNT", RPCMode.AllBuffered, GradE_dmg, GradE_spla, GradE_range, GradE_freq, GradE_poiso, 
 		GradE_armdecr, GradE_freeze, GradE_enerinc, GradE, GradEColor, GradEColorC, GradEmod, GradE_lighting, GradE_freqMX, GradE_dark, 
 		gemType, GradE_ocrit, GradE_spli, GradE_lime, GradE_cream, GradE_fire, GradE_gather
 		);
@@ -936,10 +938,9 @@ public class GEM : MonoBehaviour
 					if(go != gameObject
 					&& ((GEM)go.GetComponent(typeof(GEM))).GradEColorC != GradEColorC && ((Object)go).name == "GEM(Clone)"
 					&& ((GEM)go.GetComponent(typeof(GEM))).gemCrit > 0) {
-					// Flips the stored value on every matching gem, so with several targets the
-					// sign alternates between them.
-					if(GInv == true) GradE_ocrit = GradE_ocrit * -1;
-					go.networkView.RPC("SetCrit", RPCMode.All, GradE_ocrit);
+					// Inverted chargers send the value negated, raising the target's crit counter.
+					if(GInv == true) go.networkView.RPC("SetCrit", RPCMode.All, GradE_ocrit * -1);
+					else go.networkView.RPC("SetCrit", RPCMode.All, GradE_ocrit);
 					}
 				}
 				}
@@ -1113,10 +1114,11 @@ public class GEM : MonoBehaviour
 	
 	/// <summary>
 	/// Returns the last enemy in range in tag order, and on the server slows each V_mob in range on
-	/// the way. If none is in range the previous value of closest is returned.
+	/// the way. If none is in range null is returned.
 	/// </summary>
 	public GameObject FindDest2 () {
 		GameObject go;
+		closest = null;
 		foreach (GameObject item in GameObject.FindGameObjectsWithTag("En"))
 		{
 		  go = item;
@@ -1184,9 +1186,9 @@ public class GEM : MonoBehaviour
 		GradE_cream = X20;
 		GradE_fire = X21;
 		GradE_gather = X22;
-		// Re-sends the dark flag because RecounT clears it for every non-black colour before this
-		// arrives; black gems must keep it after each recount.
-		if(gemPropDark == true) networkView.RPC("GemPropDark", RPCMode.AllBuffered, true);
+		// The owner re-sends the dark flag only for a black colour; RecounT clears it for every
+		// other colour before this arrives, and black gems must keep it after each recount.
+		if(networkView.isMine && gemPropDark == true && X11 == new Vector3(0,0,0)) networkView.RPC("GemPropDark", RPCMode.AllBuffered, true);
 	}
 	
 	/// <summary>
