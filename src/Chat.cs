@@ -107,6 +107,7 @@ public class Chat: MonoBehaviour
 
         playerName = serv.PNAME;
 
+        newEntry = new PlayerNode();
         newEntry.playerName = playerName;
         newEntry.networkPlayer = Network.player;
 
