@@ -939,8 +939,7 @@ public class GEM : MonoBehaviour
 					&& ((GEM)go.GetComponent(typeof(GEM))).GradEColorC != GradEColorC && ((Object)go).name == "GEM(Clone)"
 					&& ((GEM)go.GetComponent(typeof(GEM))).gemCrit > 0) {
 					// Inverted chargers send the value negated, raising the target's crit counter.
-					if(GInv == true) go.networkView.RPC("SetCrit", RPCMode.All, GradE_ocrit * -1);
-					else go.networkView.RPC("SetCrit", RPCMode.All, GradE_ocrit);
+					go.networkView.RPC("SetCrit", RPCMode.All, GInv == true ? GradE_ocrit * -1 : GradE_ocrit);
 					}
 				}
 				}
