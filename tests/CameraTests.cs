@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 21: the camera pans with a drag, zooms with the wheel while the button is held, stays in its clamps, shakes.</summary>
+/// <summary>The camera pans with a drag, zooms with the wheel while the button is held, stays in its clamps, shakes.</summary>
 public class CameraTests : Game
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Array = UnityScript.Lang.Array;
 
-/// <summary>Job 16: enhancer parts moved, swapped, melted and upgraded in the GUI5 panel, then saved.</summary>
+/// <summary>Enhancer parts moved, swapped, melted and upgraded in the GUI5 panel, then saved.</summary>
 public class EnhancerTests : Game
 {
     static float[] Slot(Array slots, int i) => ((IEnumerable)slots[i]).Cast<object>().Select(RuntimeServices.UnboxSingle).ToArray();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: the four extra buildings: bought, inspected, sold.</summary>
+/// <summary>The four extra buildings: bought, inspected, sold.</summary>
 public class ExtraBuildingTests : Game
 {
     [Fact]

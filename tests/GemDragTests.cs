@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 12: a gem dragged and dropped on a button, a gem, a tower, the Exploser or the base.</summary>
+/// <summary>A gem dragged and dropped on a button, a gem, a tower, the Exploser or the base.</summary>
 public class GemDragTests : Game
 {
     // Opens map 1 with the given gem colours and much energy, then pauses the game so that no income comes in

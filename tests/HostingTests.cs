@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2-5 and 24: host, list, join, choose a map, leave.</summary>
+/// <summary>Host, list, join, choose a map, leave.</summary>
 public class HostingTests : Game
 {
     [Fact]

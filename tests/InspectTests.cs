@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 22: a click on a creature or a gem shows its stats (a building's owner: ExtraBuildingTests).</summary>
+/// <summary>A click on a creature or a gem shows its stats (a building's owner: ExtraBuildingTests).</summary>
 public class InspectTests : Game
 {
     [Fact]

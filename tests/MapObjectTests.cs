@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: the objects on a map.</summary>
+/// <summary>The objects on a map.</summary>
 public class MapObjectTests : MapGame
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 23: the menu panels and their Russian labels, drag scrolling, the gem colour choice and the tutorial.</summary>
+/// <summary>The menu panels and their Russian labels, drag scrolling, the gem colour choice and the tutorial.</summary>
 public class MenuTests : Game
 {
     static string Text(string name) => Get<TextMesh>(name).text;

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 17 and 18: the options and statistics panels that the menu map's GUI3 opens.</summary>
+/// <summary>The options and statistics panels that the menu map's GUI3 opens.</summary>
 public class ProgressTests : Game
 {
     [Fact]

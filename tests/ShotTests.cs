@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 and 11: a gem shoots creatures; a creature dies and pays.</summary>
+/// <summary>A gem shoots creatures; a creature dies and pays.</summary>
 public class ShotTests : MapGame
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: fast speed, pause, and the slow motion when a creature nears the base.</summary>
+/// <summary>Fast speed, pause, and the slow motion when a creature nears the base.</summary>
 public class SpeedTests : MapGame
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: the menu of an own tower that has no gem: move, buy a gem, sell.</summary>
+/// <summary>The menu of an own tower that has no gem: move, buy a gem, sell.</summary>
 public class TowerMenuTests : Game
 {
     [Fact]

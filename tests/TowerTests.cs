@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: building a gem tower.</summary>
+/// <summary>Building a gem tower.</summary>
 public class TowerTests : Game
 {
     [Fact]

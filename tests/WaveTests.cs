@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>A game on map 1, for the jobs that play on it.</summary>
+/// <summary>A game on map 1, for the tests that play on it.</summary>
 public abstract class MapGame : Game
 {
     // The wave tables are random; this makes wave 1 one plain creature (no acid rain) of the given health and armour, type 3.
@@ -40,7 +40,7 @@ public abstract class MapGame : Game
     protected static int Earned => Server.clOILe - Server.TIMER * Server.ExtraOil;
 }
 
-/// <summary>Jobs 6 and 7: waves, and creatures that walk to the base and hurt it.</summary>
+/// <summary>Waves, and creatures that walk to the base and hurt it.</summary>
 public class WaveTests : MapGame
 {
     [Fact]
