@@ -869,7 +869,7 @@ public class server : MonoBehaviour
         yield return null;
         ECreaSlotsUpdate(X1);
         GameObject part = null;
-        GameObject taro = null;
+        GameObject slotObject = null;
         int slotIndex = 0;
         SCORES_MONTEMP = SCORES_MON;
         partSlotsArrayTemp = new Array((IEnumerable)partSlotsArray);
@@ -879,19 +879,19 @@ public class server : MonoBehaviour
             object enumslotValue = enumslots.Current;
             if (!(enumslotValue is Array)) enumslotValue = RuntimeServices.Coerce(enumslotValue, typeof (Array));
             Array slot = (Array) enumslotValue;
-            int dddi = RuntimeServices.UnboxInt32(slot[0]);
+            int power = RuntimeServices.UnboxInt32(slot[0]);
             UnityRuntimeServices.Update(enumslots, slot);
-            if (dddi > 0)
+            if (power > 0)
             {
-                taro = GameObject.Find(RuntimeServices.op_Addition("E_enhancer_slot", slotIndex.ToString()));
-                if ((bool)taro)
+                slotObject = GameObject.Find(RuntimeServices.op_Addition("E_enhancer_slot", slotIndex.ToString()));
+                if ((bool)slotObject)
                 {
                     part = (GameObject)UnityEngine.Object.Instantiate(
-                        (GameObject)Resources.Load("E_enhancer_part", typeof(GameObject)), taro.transform.position,
+                        (GameObject)Resources.Load("E_enhancer_part", typeof(GameObject)), slotObject.transform.position,
                         transform.rotation);
-                    part.transform.parent = taro.transform;
+                    part.transform.parent = slotObject.transform;
                     E_enhancer_part eP = (E_enhancer_part)part.GetComponent(typeof(E_enhancer_part));
-                    eP.Recolor((dddi + 3) * 0.05f);
+                    eP.Recolor((power + 3) * 0.05f);
                     eP.curPos = slotIndex;
                 }
             }
@@ -900,7 +900,7 @@ public class server : MonoBehaviour
         }
     }
 
-    public virtual void ECreaSlotsUpdate(bool t)
+    public virtual void ECreaSlotsUpdate(bool useSaved)
     {
         bool isTrue = true;
         if (!Network.isServer) return;
@@ -942,7 +942,7 @@ public class server : MonoBehaviour
             slotIndex = 14;
             for (; slotIndex < 21; slotIndex++)
             {
-                if (t == isTrue)
+                if (useSaved == isTrue)
                     slot = new Array((IEnumerable)partSlotsArray[slotIndex]);
                 else
                     slot = new Array((IEnumerable)partSlotsArrayTemp[slotIndex]);
@@ -1014,17 +1014,17 @@ public class server : MonoBehaviour
             slotIndex = 0;
             for (; slotIndex < 21; slotIndex++)
             {
-                if (t == isTrue)
+                if (useSaved == isTrue)
                 {
-                    object objja = partSlotsArray[slotIndex];
-                    if (!(objja is Array)) objja = RuntimeServices.Coerce(objja, typeof(Array));
-                    slot = (Array) objja;
+                    object slotEntry = partSlotsArray[slotIndex];
+                    if (!(slotEntry is Array)) slotEntry = RuntimeServices.Coerce(slotEntry, typeof(Array));
+                    slot = (Array) slotEntry;
                 }
                 else
                 {
-                    object objja = partSlotsArrayTemp[slotIndex];
-                    if (!(objja is Array)) objja = RuntimeServices.Coerce(objja, typeof(Array));
-                    slot = (Array) objja;
+                    object slotEntry = partSlotsArrayTemp[slotIndex];
+                    if (!(slotEntry is Array)) slotEntry = RuntimeServices.Coerce(slotEntry, typeof(Array));
+                    slot = (Array) slotEntry;
                 }
 
                 int value0 = RuntimeServices.UnboxInt32(slot[0]);
