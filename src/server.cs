@@ -570,8 +570,7 @@ public class server : MonoBehaviour
 
     public virtual void Muson()
     {
-        bool isTrue = true;
-        if (OPT_WMX == isTrue)
+        if (OPT_WMX)
         {
             ((mus)transform.FindChild("mus1").GetComponent(typeof(mus))).enabled = true;
             ((mus)transform.FindChild("mus2").GetComponent(typeof(mus))).enabled = true;
@@ -1036,7 +1035,7 @@ public class server : MonoBehaviour
                 float bonusValue2 = RuntimeServices.UnboxSingle(slot[6]);
                 int bonusType3 = RuntimeServices.UnboxInt32(slot[7]);
                 float bonusValue3 = RuntimeServices.UnboxSingle(slot[8]);
-                networkView.RPC("TellPartSlotsArray", RPCMode.Others, t, value0, slotValue1, slotValue2, bonusType1, bonusValue1,
+                networkView.RPC("TellPartSlotsArray", RPCMode.Others, useSaved, value0, slotValue1, slotValue2, bonusType1, bonusValue1,
                     bonusType2, bonusValue2, bonusType3, bonusValue3, slotIndex, SCORES_MON);
             }
 
@@ -1251,7 +1250,7 @@ public class server : MonoBehaviour
         clOILe = clOILe + X1;
         helpObject = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("GUIhB", typeof(GameObject)),
             transform.position, Quaternion.Euler(0f, 0f, 0f));
-        helpObject.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 4, (float)12));
+        helpObject.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 4, 12f));
         ((TextMesh)helpObject.GetComponent(typeof(TextMesh))).text =
             RuntimeServices.op_Addition(
                 RuntimeServices.op_Addition(RuntimeServices.op_Addition(X2, " gave the "), X1), " energy");
@@ -2971,7 +2970,6 @@ public class server : MonoBehaviour
 
     public virtual void createSht()
     {
-        bool isTrue = true;
         if (!pZx)
         {
             return;
@@ -2979,12 +2977,11 @@ public class server : MonoBehaviour
 
         statW = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("GUIv", typeof(GameObject)),
             new Vector3(0f, 0f, 10f), transform.rotation);
-        if (Camera.main.orthographic == isTrue)
+        if (Camera.main.orthographic)
         {
             statW.transform.localScale *= MainCamera.OrSize;
-            float depth = 0;
             Vector3 textPosition = statW.transform.FindChild("gui_texto2").transform.localPosition;
-            textPosition.z = depth;
+            textPosition.z = 0;
             statW.transform.FindChild("gui_texto2").transform.localPosition = textPosition;
         }
 
