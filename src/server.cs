@@ -570,8 +570,7 @@ public class server : MonoBehaviour
 
     public virtual void Muson()
     {
-        bool isTrue = true;
-        if (OPT_WMX == isTrue)
+        if (OPT_WMX)
         {
             ((mus)transform.FindChild("mus1").GetComponent(typeof(mus))).enabled = true;
             ((mus)transform.FindChild("mus2").GetComponent(typeof(mus))).enabled = true;
@@ -869,7 +868,7 @@ public class server : MonoBehaviour
         yield return null;
         ECreaSlotsUpdate(X1);
         GameObject part = null;
-        GameObject taro = null;
+        GameObject slotObject = null;
         int slotIndex = 0;
         SCORES_MONTEMP = SCORES_MON;
         partSlotsArrayTemp = new Array((IEnumerable)partSlotsArray);
@@ -879,19 +878,19 @@ public class server : MonoBehaviour
             object enumslotValue = enumslots.Current;
             if (!(enumslotValue is Array)) enumslotValue = RuntimeServices.Coerce(enumslotValue, typeof (Array));
             Array slot = (Array) enumslotValue;
-            int dddi = RuntimeServices.UnboxInt32(slot[0]);
+            int power = RuntimeServices.UnboxInt32(slot[0]);
             UnityRuntimeServices.Update(enumslots, slot);
-            if (dddi > 0)
+            if (power > 0)
             {
-                taro = GameObject.Find(RuntimeServices.op_Addition("E_enhancer_slot", slotIndex.ToString()));
-                if ((bool)taro)
+                slotObject = GameObject.Find(RuntimeServices.op_Addition("E_enhancer_slot", slotIndex.ToString()));
+                if ((bool)slotObject)
                 {
                     part = (GameObject)UnityEngine.Object.Instantiate(
-                        (GameObject)Resources.Load("E_enhancer_part", typeof(GameObject)), taro.transform.position,
+                        (GameObject)Resources.Load("E_enhancer_part", typeof(GameObject)), slotObject.transform.position,
                         transform.rotation);
-                    part.transform.parent = taro.transform;
+                    part.transform.parent = slotObject.transform;
                     E_enhancer_part eP = (E_enhancer_part)part.GetComponent(typeof(E_enhancer_part));
-                    eP.Recolor((dddi + 3) * 0.05f);
+                    eP.Recolor((power + 3) * 0.05f);
                     eP.curPos = slotIndex;
                 }
             }
@@ -900,7 +899,7 @@ public class server : MonoBehaviour
         }
     }
 
-    public virtual void ECreaSlotsUpdate(bool t)
+    public virtual void ECreaSlotsUpdate(bool useSaved)
     {
         bool isTrue = true;
         if (!Network.isServer) return;
@@ -942,7 +941,7 @@ public class server : MonoBehaviour
             slotIndex = 14;
             for (; slotIndex < 21; slotIndex++)
             {
-                if (t == isTrue)
+                if (useSaved == isTrue)
                     slot = new Array((IEnumerable)partSlotsArray[slotIndex]);
                 else
                     slot = new Array((IEnumerable)partSlotsArrayTemp[slotIndex]);
@@ -1014,17 +1013,17 @@ public class server : MonoBehaviour
             slotIndex = 0;
             for (; slotIndex < 21; slotIndex++)
             {
-                if (t == isTrue)
+                if (useSaved == isTrue)
                 {
-                    object objja = partSlotsArray[slotIndex];
-                    if (!(objja is Array)) objja = RuntimeServices.Coerce(objja, typeof(Array));
-                    slot = (Array) objja;
+                    object slotEntry = partSlotsArray[slotIndex];
+                    if (!(slotEntry is Array)) slotEntry = RuntimeServices.Coerce(slotEntry, typeof(Array));
+                    slot = (Array) slotEntry;
                 }
                 else
                 {
-                    object objja = partSlotsArrayTemp[slotIndex];
-                    if (!(objja is Array)) objja = RuntimeServices.Coerce(objja, typeof(Array));
-                    slot = (Array) objja;
+                    object slotEntry = partSlotsArrayTemp[slotIndex];
+                    if (!(slotEntry is Array)) slotEntry = RuntimeServices.Coerce(slotEntry, typeof(Array));
+                    slot = (Array) slotEntry;
                 }
 
                 int value0 = RuntimeServices.UnboxInt32(slot[0]);
@@ -1036,7 +1035,7 @@ public class server : MonoBehaviour
                 float bonusValue2 = RuntimeServices.UnboxSingle(slot[6]);
                 int bonusType3 = RuntimeServices.UnboxInt32(slot[7]);
                 float bonusValue3 = RuntimeServices.UnboxSingle(slot[8]);
-                networkView.RPC("TellPartSlotsArray", RPCMode.Others, t, value0, slotValue1, slotValue2, bonusType1, bonusValue1,
+                networkView.RPC("TellPartSlotsArray", RPCMode.Others, useSaved, value0, slotValue1, slotValue2, bonusType1, bonusValue1,
                     bonusType2, bonusValue2, bonusType3, bonusValue3, slotIndex, SCORES_MON);
             }
 
@@ -1251,7 +1250,7 @@ public class server : MonoBehaviour
         clOILe = clOILe + X1;
         helpObject = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("GUIhB", typeof(GameObject)),
             transform.position, Quaternion.Euler(0f, 0f, 0f));
-        helpObject.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 4, (float)12));
+        helpObject.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 4, 12f));
         ((TextMesh)helpObject.GetComponent(typeof(TextMesh))).text =
             RuntimeServices.op_Addition(
                 RuntimeServices.op_Addition(RuntimeServices.op_Addition(X2, " gave the "), X1), " energy");
@@ -2971,7 +2970,6 @@ public class server : MonoBehaviour
 
     public virtual void createSht()
     {
-        bool isTrue = true;
         if (!pZx)
         {
             return;
@@ -2979,12 +2977,11 @@ public class server : MonoBehaviour
 
         statW = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("GUIv", typeof(GameObject)),
             new Vector3(0f, 0f, 10f), transform.rotation);
-        if (Camera.main.orthographic == isTrue)
+        if (Camera.main.orthographic)
         {
             statW.transform.localScale *= MainCamera.OrSize;
-            float depth = 0;
             Vector3 textPosition = statW.transform.FindChild("gui_texto2").transform.localPosition;
-            textPosition.z = depth;
+            textPosition.z = 0;
             statW.transform.FindChild("gui_texto2").transform.localPosition = textPosition;
         }
 
