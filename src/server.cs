@@ -901,7 +901,6 @@ public class server : MonoBehaviour
 
     public virtual void ECreaSlotsUpdate(bool useSaved)
     {
-        bool isTrue = true;
         if (!Network.isServer) return;
         {
             int type1;
@@ -941,7 +940,7 @@ public class server : MonoBehaviour
             slotIndex = 14;
             for (; slotIndex < 21; slotIndex++)
             {
-                if (useSaved == isTrue)
+                if (useSaved)
                     slot = new Array((IEnumerable)partSlotsArray[slotIndex]);
                 else
                     slot = new Array((IEnumerable)partSlotsArrayTemp[slotIndex]);
@@ -1013,7 +1012,7 @@ public class server : MonoBehaviour
             slotIndex = 0;
             for (; slotIndex < 21; slotIndex++)
             {
-                if (useSaved == isTrue)
+                if (useSaved)
                 {
                     object slotEntry = partSlotsArray[slotIndex];
                     if (!(slotEntry is Array)) slotEntry = RuntimeServices.Coerce(slotEntry, typeof(Array));
@@ -1116,7 +1115,6 @@ public class server : MonoBehaviour
 
     public virtual void Update()
     {
-        bool isTrue = true;
         if (Input.GetKeyDown(KeyCode.Y))
         {
             if (!CHato.showChat)
@@ -1139,7 +1137,7 @@ public class server : MonoBehaviour
 
             if (Network.isServer)
             {
-                if (gPause == isTrue)
+                if (gPause)
                 {
                     networkView.RPC("setPause", RPCMode.AllBuffered, false);
                     networkView.RPC("DestrGuiv", RPCMode.All);
@@ -1174,7 +1172,7 @@ public class server : MonoBehaviour
             }
         }
 
-        if (setSlow == isTrue)
+        if (setSlow)
         {
             if (!(Time.timeScale >= Ffast))
             {
@@ -1624,7 +1622,6 @@ public class server : MonoBehaviour
     [RPC]
     public virtual IEnumerator SetLevelerC(int level)
     {
-        bool btrue = true;
         pZx = GameObject.FindWithTag("MainCamera");
         if ((bool)pZx)
         {
@@ -1672,7 +1669,7 @@ public class server : MonoBehaviour
         StartCoroutine_Auto(((MainCamera) pZx.GetComponent(typeof (MainCamera))).DoStart());
         if (level == 0 && (bool)GameObject.Find("L0(Clone)"))
         {
-            if (lCompl == 2 || lCompl == 4 || lCompl == 7 || lCompl == 9 || WDone == btrue)
+            if (lCompl == 2 || lCompl == 4 || lCompl == 7 || lCompl == 9 || WDone)
             {
                 GameObject GUIt = (GameObject)UnityEngine.Object.Instantiate(
                     (GameObject)Resources.Load("GUIt", typeof(GameObject)),
@@ -1683,7 +1680,7 @@ public class server : MonoBehaviour
         }
 
         yield return null;
-        if (seeUpgr == btrue)
+        if (seeUpgr)
         {
             GameObject btn1 = GameObject.Find("B_gui3_1");
             if ((bool)btn1)
@@ -1698,7 +1695,7 @@ public class server : MonoBehaviour
             }
         }
 
-        if (seeTri == btrue)
+        if (seeTri)
         {
             GameObject btn2 = GameObject.Find("B_gui3_2");
             if ((bool)btn2)
