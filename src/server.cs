@@ -904,19 +904,12 @@ public class server : MonoBehaviour
         if (!Network.isServer) return;
         {
             int type1;
-            type1 = default(int);
             float value1;
-            value1 = default(float);
             int type2;
-            type2 = default(int);
             float value2;
-            value2 = default(float);
             int type3;
-            type3 = default(int);
             float value3;
-            value3 = default(float);
             int slotIndex;
-            slotIndex = default(int);
             Array slot = null;
             Impro_dmx = 1f;
             Impro_tow = 1f;
@@ -1732,7 +1725,6 @@ public class server : MonoBehaviour
         lCompl = UnityEngine.PlayerPrefs.GetInt("lCompl", 1);
         int seedIn = Mathf.RoundToInt(SMapA[level]) - 1;
         int seedTo;
-        seedTo = default(int);
         seedTo = Mathf.RoundToInt(SMapA[level] + level * 0.09f) - 1;
         if (seedTo > 8)
         {
