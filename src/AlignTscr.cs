@@ -61,9 +61,9 @@ public class AlignTscr : MonoBehaviour {
 	transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f,transform.position.z));
 	
 	
-	float newsZ =  GameObject.Find("Camera(Clone)").gameObject.transform.position.z - 1.08f;
+	float newZ =  GameObject.Find("Camera(Clone)").gameObject.transform.position.z - 1.08f;
 	Vector3 position = transform.position;
-	position.z = newsZ;
+	position.z = newZ;
 	transform.position = position;
 	}
 

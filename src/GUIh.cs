@@ -18,20 +18,20 @@ public GUIh() {
 	/// </summary>
 	public virtual IEnumerator Fade()
 	{
-		var c = renderer.material.color;
-		float f = 2;
+		var color = renderer.material.color;
+		float alpha = 2;
 		
-		while (f >= 0)
+		while (alpha >= 0)
 		{
-			c.a = f;
-			renderer.material.color = c;
+			color.a = alpha;
+			renderer.material.color = color;
 			
-			if (f <= 0.040f)
+			if (alpha <= 0.040f)
 			{
 				Destroy(gameObject);			
 			}
 			yield return new WaitForSeconds (0.001f);
-			f = f - 0.041f;
+			alpha = alpha - 0.041f;
 		}
 	}
 	

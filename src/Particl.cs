@@ -4,7 +4,7 @@ using System.Collections;
 public class Particl : MonoBehaviour {
   public Color lerpedColor;
   public GameObject hT;
-  private float hhh;
+  private float fadeBack;
     IEnumerator   Start (){
 		if (gameObject.name == "Part_gemE(Clone)") {
     // The first object named "Ligh" is the light that gets tinted; its starting color is kept to
@@ -20,9 +20,9 @@ public class Particl : MonoBehaviour {
 
 	  public void  Update (){
 		if (gameObject.name == "Part_gemE(Clone)") {
-		hhh += 0.0036f;
-		// hhh reaches 1 after about 278 frames, after which the light holds its original color.
-		hT.light.color = Color.Lerp(new Vector4(0.3f,-1f,-1f,1f),lerpedColor,hhh);
+		fadeBack += 0.0036f;
+		// fadeBack reaches 1 after about 278 frames, after which the light holds its original color.
+		hT.light.color = Color.Lerp(new Vector4(0.3f,-1f,-1f,1f),lerpedColor,fadeBack);
 		}
 	}
 }

@@ -26,11 +26,11 @@ tTextO = (GameObject)(Instantiate(Resources.Load("GUIh", typeof(GameObject)), my
 Destroy(tTextO.GetComponent<GUIh>());
 tTextO.transform.parent = gameObject.transform;
 if (TypeCheck == stFuS.gemTypeLim) {
-GameObject Gi = (GameObject)(Instantiate(Resources.Load("GemGrade", typeof(GameObject)), myTransform.position + new Vector3(0, 0, 0.8f), Quaternion.Euler(0, 0, 0)));
+GameObject gemGrade = (GameObject)(Instantiate(Resources.Load("GemGrade", typeof(GameObject)), myTransform.position + new Vector3(0, 0, 0.8f), Quaternion.Euler(0, 0, 0)));
 // Loads the mesh of the gem one grade above the limit and copies it onto the GemGrade object.
-MeshFilter ggg = (MeshFilter)Resources.Load("Gem"+(stFuS.gemTypeLim+1), typeof(MeshFilter));
-Gi.GetComponent<MeshFilter>().sharedMesh = ggg.GetComponent<MeshFilter>().sharedMesh;
-Gi.transform.parent = gameObject.transform;
+MeshFilter gemMesh = (MeshFilter)Resources.Load("Gem"+(stFuS.gemTypeLim+1), typeof(MeshFilter));
+gemGrade.GetComponent<MeshFilter>().sharedMesh = gemMesh.GetComponent<MeshFilter>().sharedMesh;
+gemGrade.transform.parent = gameObject.transform;
 }
 }
 StartCoroutine("SlowUpdate");
@@ -126,11 +126,11 @@ Destroy (GameObject.Find("Vb_spawn"));
 yield return new WaitForSeconds(3);
 // Only the server heals the V_mob enemies, so the effect is not applied once per peer.
 if (Network.isServer) {
-    int i2 =0;
-    GameObject[] EnemiesX = GameObject.FindGameObjectsWithTag("En");
-    for (i2=0 ; i2 < EnemiesX.Length; i2++){
-	if(EnemiesX[i2].name.Contains("V_mob")) {
-		EnemiesX[i2].GetComponent<V_mob>().Heal(9999999, 99999);
+    int i =0;
+    GameObject[] enemies = GameObject.FindGameObjectsWithTag("En");
+    for (i=0 ; i < enemies.Length; i++){
+	if(enemies[i].name.Contains("V_mob")) {
+		enemies[i].GetComponent<V_mob>().Heal(9999999, 99999);
 	}
 }}
 }

@@ -22,8 +22,8 @@ StartCoroutine("CloneSelf");
 /// </summary>
 public IEnumerator CloneSelf () {
 	yield return new WaitForSeconds (1);
-	GameObject ggg = GameObject.Find("A_HolyTowerS(Clone)");
-		if (ggg && ggg.GetComponent<HolyTower>().DragNew == true) {
+	GameObject newTower = GameObject.Find("A_HolyTowerS(Clone)");
+		if (newTower && newTower.GetComponent<HolyTower>().DragNew == true) {
 			animation.Stop("buildhere");
 			if (stFuS.Lang == "ru") Ch.GetComponent<TextMesh>().text = "Отлично, эта башня будет\n автоматически стрелять из камня\nв проходящих по дороге врагов"; else Ch.GetComponent<TextMesh>().text = "Well, this tower will\n defense your base\n against danger mushrooms";
 			Ch.GetComponent<TextMesh>().characterSize = 0.024f;
