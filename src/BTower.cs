@@ -37,10 +37,9 @@ public class BTower : MonoBehaviour {
 	
 	System.Collections.IEnumerator SlowUpdate()
 	{
-	bool i = true;
 		yield return new WaitForSeconds(0.5f);
 		StartCoroutine("SlowUpdate");
-		if (stFuS.gPause == i)
+		if (stFuS.gPause)
 	{
 	yield break;
 	}

@@ -46,9 +46,8 @@ stFuS  = (server)GameObject.Find("netWorld").GetComponent(typeof(server));
    
    void OnCollisionStay(Collision collision)
    {
-   	bool i = true;
 
-   	if (stFuS.gPause == i)
+   	if (stFuS.gPause)
 	{
 	return;
 	}
