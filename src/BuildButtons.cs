@@ -5,36 +5,36 @@ public class B_gBuy : UnityEngine.MonoBehaviour {
     private server stFuS;
     private GUI_TEXT sTextS;
     public void Start() {
-        stFuS = (server)(object)UnityEngine.GameObject.Find("netWorld").GetComponent(typeof(server));
-        sTextS = (GUI_TEXT)(object)UnityEngine.GameObject.Find("gui_texto").GetComponent(typeof(GUI_TEXT));
-        ((UnityEngine.Component)this).renderer.material.color = UnityEngine.Color.green;
+        stFuS = (server)UnityEngine.GameObject.Find("netWorld").GetComponent(typeof(server));
+        sTextS = (GUI_TEXT)UnityEngine.GameObject.Find("gui_texto").GetComponent(typeof(GUI_TEXT));
+        this.renderer.material.color = UnityEngine.Color.green;
     }
     /// <summary>
     /// Only acts when a target tower is assigned; the button destroys itself only inside that
     /// branch, so without a target it stays clickable.
     /// </summary>
     public void OnMouseUp() {
-        if ((bool)(UnityEngine.Object)BuyOb) {
+        if (BuyOb) {
             // The fixed 50 deducted here matches the 50 that B_gSell adds back to its refund and
             // to HTowerP; it is paid only when the SetS below is sent.
-            if (!((HolyTower)(object)BuyOb.GetComponent(typeof(HolyTower))).GradEp) stFuS.clOILe = stFuS.clOILe - 50;
+            if (!((HolyTower)BuyOb.GetComponent(typeof(HolyTower))).GradEp) stFuS.clOILe = stFuS.clOILe - 50;
             if (stFuS.Lang == "ru") sTextS.MessAge = Boo.Lang.Runtime.RuntimeServices.op_Addition("Цена комбинирования: ", (object)stFuS.HGemC); else sTextS.MessAge = Boo.Lang.Runtime.RuntimeServices.op_Addition("Combine price is: ", (object)stFuS.HGemC);
             sTextS.tType = 3;
             sTextS.ReUpdate();
-            int childCount = ((UnityEngine.Component)this).transform.root.childCount;
+            int childCount = this.transform.root.childCount;
             // Walks children from last to first and destroys every one whose name contains "B_",
             // which removes this button and its sibling buttons under the same root.
-            for (int i = childCount - 1; i >= 0; i--) if (Boo.Lang.Runtime.RuntimeServices.op_Member("B_", ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.root.GetChild(i)).gameObject).name)) UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.root.GetChild(i)).gameObject);
-            UnityEngine.Object.Instantiate((UnityEngine.Object)(UnityEngine.GameObject)(object)UnityEngine.Resources.Load("Part_gem", typeof(UnityEngine.GameObject)), ((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.rotation);
-            UnityEngine.AudioSource.PlayClipAtPoint(ButnGem6, ((UnityEngine.Component)this).transform.position);
+            for (int i = childCount - 1; i >= 0; i--) if (Boo.Lang.Runtime.RuntimeServices.op_Member("B_", this.transform.root.GetChild(i).gameObject.name)) UnityEngine.Object.Destroy(this.transform.root.GetChild(i).gameObject);
+            UnityEngine.Object.Instantiate((UnityEngine.GameObject)UnityEngine.Resources.Load("Part_gem", typeof(UnityEngine.GameObject)), this.transform.position, this.transform.rotation);
+            UnityEngine.AudioSource.PlayClipAtPoint(ButnGem6, this.transform.position);
             // Sends SetS only when the tower's GradEp flag is still false; AllBuffered keeps the
             // call so late joiners receive it too.
-            if (!((HolyTower)(object)BuyOb.GetComponent(typeof(HolyTower))).GradEp) BuyOb.networkView.RPC("SetS", UnityEngine.RPCMode.AllBuffered, new object[0]);
-            UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+            if (!((HolyTower)BuyOb.GetComponent(typeof(HolyTower))).GradEp) BuyOb.networkView.RPC("SetS", UnityEngine.RPCMode.AllBuffered, new object[0]);
+            UnityEngine.Object.Destroy(this.gameObject);
         }
     }
-    public void OnMouseOver() => ((UnityEngine.Component)this).renderer.material.color = UnityEngine.Color.yellow;
-    public void OnMouseExit() => ((UnityEngine.Component)this).renderer.material.color = UnityEngine.Color.green;
+    public void OnMouseOver() => this.renderer.material.color = UnityEngine.Color.yellow;
+    public void OnMouseExit() => this.renderer.material.color = UnityEngine.Color.green;
 }
 [System.Serializable]
 public class B_gSell : UnityEngine.MonoBehaviour {
@@ -46,25 +46,25 @@ public class B_gSell : UnityEngine.MonoBehaviour {
     private HolyTower SellObS;
     private ExtraTowers SellObSE;
     public void Start() {
-        stFuS = (server)(object)UnityEngine.GameObject.Find("netWorld").GetComponent(typeof(server));
-        sTextS = (GUI_TEXT)(object)UnityEngine.GameObject.Find("gui_texto").GetComponent(typeof(GUI_TEXT));
-        ((UnityEngine.Component)this).renderer.material.color = UnityEngine.Color.red;
+        stFuS = (server)UnityEngine.GameObject.Find("netWorld").GetComponent(typeof(server));
+        sTextS = (GUI_TEXT)UnityEngine.GameObject.Find("gui_texto").GetComponent(typeof(GUI_TEXT));
+        this.renderer.material.color = UnityEngine.Color.red;
     }
     /// <summary>
     /// The button destroys itself on any release, even when no target is assigned.
     /// </summary>
     public void OnMouseUp() {
-        if ((bool)(UnityEngine.Object)SellOb) {
+        if (SellOb) {
             // Objects whose name contains "E_" are treated as ExtraTowers and refund twice their
             // Hpr, for example Hpr 30 refunds 60.
-            if (Boo.Lang.Runtime.RuntimeServices.op_Member("E_", ((UnityEngine.Object)SellOb).name)) {
-                SellObSE = (ExtraTowers)(object)SellOb.GetComponent(typeof(ExtraTowers));
+            if (Boo.Lang.Runtime.RuntimeServices.op_Member("E_", SellOb.name)) {
+                SellObSE = (ExtraTowers)SellOb.GetComponent(typeof(ExtraTowers));
                 GSell = SellObSE.Hpr * 2;
                 stFuS.clOILe = stFuS.clOILe + GSell;
                 if (stFuS.Lang == "ru") sTextS.MessAge = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Здание продано за: \n", "...."), (object)GSell); else sTextS.MessAge = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Building saled for: \n", "...."), (object)GSell);
                 SellObSE.Destr();
             } else {
-                SellObS = (HolyTower)(object)SellOb.GetComponent(typeof(HolyTower));
+                SellObS = (HolyTower)SellOb.GetComponent(typeof(HolyTower));
                 if (!SellObS.GradEp) {
                     // A HolyTower refunds Hpr minus 50, while HTowerP drops by the full Hpr; for
                     // example Hpr 120 refunds 70 and lowers HTowerP by 120.
@@ -81,11 +81,11 @@ public class B_gSell : UnityEngine.MonoBehaviour {
             }
             sTextS.tType = 3;
             sTextS.ReUpdate();
-            UnityEngine.Object.Instantiate((UnityEngine.Object)(UnityEngine.GameObject)(object)UnityEngine.Resources.Load("Part_gem2", typeof(UnityEngine.GameObject)), ((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.rotation);
-            UnityEngine.AudioSource.PlayClipAtPoint(ButnGem6, ((UnityEngine.Component)this).transform.position);
+            UnityEngine.Object.Instantiate((UnityEngine.GameObject)UnityEngine.Resources.Load("Part_gem2", typeof(UnityEngine.GameObject)), this.transform.position, this.transform.rotation);
+            UnityEngine.AudioSource.PlayClipAtPoint(ButnGem6, this.transform.position);
         }
-        UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+        UnityEngine.Object.Destroy(this.gameObject);
     }
-    public void OnMouseOver() => ((UnityEngine.Component)this).renderer.material.color = UnityEngine.Color.yellow;
-    public void OnMouseExit() => ((UnityEngine.Component)this).renderer.material.color = UnityEngine.Color.red;
+    public void OnMouseOver() => this.renderer.material.color = UnityEngine.Color.yellow;
+    public void OnMouseExit() => this.renderer.material.color = UnityEngine.Color.red;
 }

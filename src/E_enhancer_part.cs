@@ -26,7 +26,7 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
     public int tSale;
     public void Awake() {
         stFu = UnityEngine.GameObject.Find("netWorld");
-        stFuS = (server)(object)stFu.GetComponent(typeof(server));
+        stFuS = (server)stFu.GetComponent(typeof(server));
     }
     public void Start() => GT2 = UnityEngine.GameObject.Find("E_texto");
     public void Recolor(float colori) {
@@ -35,25 +35,25 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
         float red = 0.22f * colori;
         float green = 1.8f - red;
         float blue = 0.4f * (red - green);
-        ((UnityEngine.Component)this).renderer.material.color = (UnityEngine.Color)new UnityEngine.Vector4(red, green * 0.3f, blue * 0.4f, 1f);
-        ((UnityEngine.Component)this).renderer.materials[0].SetTexture("_Illum", (UnityEngine.Texture)(object)UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition("Tripart", (object)UnityEngine.Mathf.RoundToInt(colori)), typeof(UnityEngine.Texture)));
+        this.renderer.material.color = new UnityEngine.Vector4(red, green * 0.3f, blue * 0.4f, 1f);
+        this.renderer.materials[0].SetTexture("_Illum", (UnityEngine.Texture)UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition("Tripart", (object)UnityEngine.Mathf.RoundToInt(colori)), typeof(UnityEngine.Texture)));
     }
     /// <summary>
     /// Remembers the start position and slot so a drop that misses can snap back and a move can
     /// clear the old slot.
     /// </summary>
     public void OnMouseDown() {
-        curPositionT = ((UnityEngine.Component)this).transform.position;
+        curPositionT = this.transform.position;
         curPost = curPos;
         getTriVars(true);
-        UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)(object)UnityEngine.Resources.Load("trip1", typeof(UnityEngine.AudioClip)), ((UnityEngine.Component)this).transform.position);
+        UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)UnityEngine.Resources.Load("trip1", typeof(UnityEngine.AudioClip)), this.transform.position);
     }
     public void OnMouseUp() {
         // Casts a ray of length 2 along -Z from the part to find what it was dropped onto.
-        if (UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, new UnityEngine.Vector3((float)0, (float)0, (float)(-1)) * (float)2, out hit)) {
-            sHitOB = ((UnityEngine.Component)hit.collider).gameObject;
-            if (Boo.Lang.Runtime.RuntimeServices.op_Member("E_enhancer_slot", ((UnityEngine.Object)sHitOB).name)) {
-                sHitOBSlotS = (E_enhancer_slot)(object)sHitOB.GetComponent(typeof(E_enhancer_slot));
+        if (UnityEngine.Physics.Raycast(this.transform.position, new UnityEngine.Vector3(0, 0, -1) * 2, out hit)) {
+            sHitOB = hit.collider.gameObject;
+            if (Boo.Lang.Runtime.RuntimeServices.op_Member("E_enhancer_slot", sHitOB.name)) {
+                sHitOBSlotS = (E_enhancer_slot)sHitOB.GetComponent(typeof(E_enhancer_slot));
                 curPos = sHitOBSlotS.bNum;
                 // Dropping back onto its own slot leaves the array as it was; a move copies the
                 // record to the new slot and empties the old one.
@@ -61,32 +61,32 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
                     stFuS.partSlotsArrayTemp[curPos] = (object)tempArr;
                     stFuS.partSlotsArrayTemp[curPost] = (object)new float[]{0, 0, 0, 0, 0f, 0, 0f, 0, 0f};
                 }
-                ((UnityEngine.Component)this).transform.position = sHitOB.transform.position;
-                ((UnityEngine.Component)this).transform.parent = sHitOB.transform;
-                UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)(object)UnityEngine.Resources.Load("trip2", typeof(UnityEngine.AudioClip)), ((UnityEngine.Component)this).transform.position);
-            } else if (((UnityEngine.Object)sHitOB).name == "E_enhancer_part(Clone)") {
-                sHitOBTriS = (E_enhancer_part)(object)sHitOB.GetComponent(typeof(E_enhancer_part));
+                this.transform.position = sHitOB.transform.position;
+                this.transform.parent = sHitOB.transform;
+                UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)UnityEngine.Resources.Load("trip2", typeof(UnityEngine.AudioClip)), this.transform.position);
+            } else if (sHitOB.name == "E_enhancer_part(Clone)") {
+                sHitOBTriS = (E_enhancer_part)sHitOB.GetComponent(typeof(E_enhancer_part));
                 // Swaps two parts: their records, their curPos values, their parents and their
                 // positions all trade places.
-                UnityEngine.Transform oldParent = ((UnityEngine.Component)this).transform.parent;
+                UnityEngine.Transform oldParent = this.transform.parent;
                 stFuS.partSlotsArrayTemp[curPos] = stFuS.partSlotsArrayTemp[sHitOBTriS.curPos];
                 curPos = sHitOBTriS.curPos;
                 stFuS.partSlotsArrayTemp[sHitOBTriS.curPos] = (object)tempArr;
                 sHitOBTriS.curPos = curPost;
-                ((UnityEngine.Component)this).transform.parent = sHitOB.transform.parent;
-                ((UnityEngine.Component)this).transform.position = sHitOB.transform.position;
+                this.transform.parent = sHitOB.transform.parent;
+                this.transform.position = sHitOB.transform.position;
                 sHitOB.transform.position = curPositionT;
                 sHitOB.transform.parent = oldParent;
-                UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)(object)UnityEngine.Resources.Load("trip2", typeof(UnityEngine.AudioClip)), ((UnityEngine.Component)this).transform.position);
-            } else if (((UnityEngine.Object)sHitOB).name == "E_enhancer_btn2") {
+                UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)UnityEngine.Resources.Load("trip2", typeof(UnityEngine.AudioClip)), this.transform.position);
+            } else if (sHitOB.name == "E_enhancer_btn2") {
                 // Melting adds tSale to the temporary score and empties the slot; getTriVars then
                 // reads that now-empty slot.
                 stFuS.SCORES_MONTEMP = stFuS.SCORES_MONTEMP + tSale;
                 stFuS.partSlotsArrayTemp[curPost] = (object)new float[]{0, 0, 0, 0, 0f, 0, 0f, 0, 0f};
-                UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+                UnityEngine.Object.Destroy(this.gameObject);
                 getTriVars(true);
-                UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)(object)UnityEngine.Resources.Load("trip4", typeof(UnityEngine.AudioClip)), ((UnityEngine.Component)this).transform.position);
-            } else if (((UnityEngine.Object)sHitOB).name == "E_enhancer_btn") {
+                UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)UnityEngine.Resources.Load("trip4", typeof(UnityEngine.AudioClip)), this.transform.position);
+            } else if (sHitOB.name == "E_enhancer_btn") {
                 // An upgrade needs enough score and an upgrade count below the limit; otherwise
                 // the part only snaps back.
                 if (stFuS.SCORES_MONTEMP >= tCost && tCurup < tLimup) {
@@ -108,13 +108,13 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
                     stFuS.SCORES_MONTEMP = stFuS.SCORES_MONTEMP - tCost;
                     getTriVars(true);
                     Recolor((tRar + 3) * 0.05f);
-                    UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)(object)UnityEngine.Resources.Load("trip3", typeof(UnityEngine.AudioClip)), ((UnityEngine.Component)this).transform.position);
+                    UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)UnityEngine.Resources.Load("trip3", typeof(UnityEngine.AudioClip)), this.transform.position);
                 }
-                ((UnityEngine.Component)this).transform.position = curPositionT;
-            } else ((UnityEngine.Component)this).transform.position = curPositionT;
+                this.transform.position = curPositionT;
+            } else this.transform.position = curPositionT;
             // Always refreshes the slots after a hit, including on a snap-back.
             stFuS.ECreaSlotsUpdate(false);
-        } else ((UnityEngine.Component)this).transform.position = curPositionT;
+        } else this.transform.position = curPositionT;
     }
     /// <summary>
     /// Loads the current slot's record into fields and derives prices; for example rarity 2 with a
@@ -161,7 +161,7 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
                 line3 = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(name3, UnityEngine.Mathf.FloorToInt(tVal3 * 100).ToString("F0")), "%\n");
             }
             if (stFuS.Lang == "ru") text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Значение: ", (object)tRar), "\n"), "Улучшения: "), (object)tCurup), "/"), (object)tLimup), "\n"), costLine), "Переплав: "), (object)tSale), "\n"), "\n"), "Свойства: "), "\n"), line1), line2), line3); else text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Value: ", (object)tRar), "\n"), "Ugrades: "), (object)tCurup), "/"), (object)tLimup), "\n"), costLine), "Alloy: "), (object)tSale), "\n"), "\n"), "Tripart properties: "), "\n"), line1), line2), line3);
-            ((UnityEngine.TextMesh)(object)GT2.GetComponent(typeof(UnityEngine.TextMesh))).text = text;
+            ((UnityEngine.TextMesh)GT2.GetComponent(typeof(UnityEngine.TextMesh))).text = text;
         }
     }
     /// <summary>
@@ -195,6 +195,6 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
     public void OnMouseDrag() {
         // Clients cannot drag parts; only the server or a peer with no connection moves them.
         if (UnityEngine.Network.peerType == UnityEngine.NetworkPeerType.Client) return;
-        ((UnityEngine.Component)this).transform.position = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, ((UnityEngine.Component)UnityEngine.Camera.main).transform.position.z - 2.87f));
+        this.transform.position = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y, UnityEngine.Camera.main.transform.position.z - 2.87f));
     }
 }

@@ -4,5 +4,5 @@ public class c : UnityEngine.MonoBehaviour {
     /// Sets the particle emission rate directly from the amount, so an amount of 0 stops new
     /// particles without clearing those already alive.
     /// </summary>
-    public void Acid(int amount) => ((UnityEngine.Component)this).particleSystem.emissionRate = (float)amount;
+    public void Acid(int amount) => this.particleSystem.emissionRate = amount;
 }

@@ -29,10 +29,10 @@ public class drawlinefx : MonoBehaviour
         lineDraw2 = Vector3.Lerp(myTransform.position, destination2.transform.position, t);
         // An emitter with no live particles is skipped, since Random.Range(0, 0) has no valid
         // index to write.
-        if (((System.Array)particles).Length > 0)
+        if (particles.Length > 0)
         {
-            particles[UnityEngine.Random.Range(0, ((System.Array)particles).Length)].position = lineDraw;
-            particles[UnityEngine.Random.Range(0, ((System.Array)particles).Length)].position = lineDraw2;
+            particles[UnityEngine.Random.Range(0, particles.Length)].position = lineDraw;
+            particles[UnityEngine.Random.Range(0, particles.Length)].position = lineDraw2;
         }
 
         this.particleEmitter.particles = particles;
