@@ -58,8 +58,8 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
                 // Dropping back onto its own slot leaves the array as it was; a move copies the
                 // record to the new slot and empties the old one.
                 if (curPos != curPost) {
-                    stFuS.partSlotsArrayTemp[curPos] = (object)tempArr;
-                    stFuS.partSlotsArrayTemp[curPost] = (object)new float[]{0, 0, 0, 0, 0f, 0, 0f, 0, 0f};
+                    stFuS.partSlotsArrayTemp[curPos] = tempArr;
+                    stFuS.partSlotsArrayTemp[curPost] = new float[]{0, 0, 0, 0, 0f, 0, 0f, 0, 0f};
                 }
                 this.transform.position = sHitOB.transform.position;
                 this.transform.parent = sHitOB.transform;
@@ -71,7 +71,7 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
                 UnityEngine.Transform oldParent = this.transform.parent;
                 stFuS.partSlotsArrayTemp[curPos] = stFuS.partSlotsArrayTemp[sHitOBTriS.curPos];
                 curPos = sHitOBTriS.curPos;
-                stFuS.partSlotsArrayTemp[sHitOBTriS.curPos] = (object)tempArr;
+                stFuS.partSlotsArrayTemp[sHitOBTriS.curPos] = tempArr;
                 sHitOBTriS.curPos = curPost;
                 this.transform.parent = sHitOB.transform.parent;
                 this.transform.position = sHitOB.transform.position;
@@ -82,7 +82,7 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
                 // Melting adds tSale to the temporary score and empties the slot; getTriVars then
                 // reads that now-empty slot.
                 stFuS.SCORES_MONTEMP = stFuS.SCORES_MONTEMP + tSale;
-                stFuS.partSlotsArrayTemp[curPost] = (object)new float[]{0, 0, 0, 0, 0f, 0, 0f, 0, 0f};
+                stFuS.partSlotsArrayTemp[curPost] = new float[]{0, 0, 0, 0, 0f, 0, 0f, 0, 0f};
                 UnityEngine.Object.Destroy(this.gameObject);
                 getTriVars(true);
                 UnityEngine.AudioSource.PlayClipAtPoint((UnityEngine.AudioClip)UnityEngine.Resources.Load("trip4", typeof(UnityEngine.AudioClip)), this.transform.position);
@@ -104,7 +104,7 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
                     }
                     // Rarity is raised by 2 for each upgrade, which raises later costs because
                     // cost scales with rarity.
-                    stFuS.partSlotsArrayTemp[curPost] = (object)new float[]{tRar + 2, tCurup + 1, tLimup, tId1, tVal1, tId2, tVal2, tId3, tVal3};
+                    stFuS.partSlotsArrayTemp[curPost] = new float[]{tRar + 2, tCurup + 1, tLimup, tId1, tVal1, tId2, tVal2, tId3, tVal3};
                     stFuS.SCORES_MONTEMP = stFuS.SCORES_MONTEMP - tCost;
                     getTriVars(true);
                     Recolor((tRar + 3) * 0.05f);
@@ -124,15 +124,15 @@ public class E_enhancer_part : UnityEngine.MonoBehaviour {
         object slotData = stFuS.partSlotsArrayTemp[curPos];
         if (!(slotData is UnityScript.Lang.Array)) slotData = Boo.Lang.Runtime.RuntimeServices.Coerce(slotData, typeof(UnityScript.Lang.Array));
         tempArr = (UnityScript.Lang.Array)slotData;
-        tRar = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)tempArr[0]);
-        tCurup = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)tempArr[1]);
-        tLimup = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)tempArr[2]);
-        tId1 = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)tempArr[3]);
-        tVal1 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle((object)tempArr[4]);
-        tId2 = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)tempArr[5]);
-        tVal2 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle((object)tempArr[6]);
-        tId3 = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)tempArr[7]);
-        tVal3 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle((object)tempArr[8]);
+        tRar = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tempArr[0]);
+        tCurup = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tempArr[1]);
+        tLimup = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tempArr[2]);
+        tId1 = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tempArr[3]);
+        tVal1 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(tempArr[4]);
+        tId2 = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tempArr[5]);
+        tVal2 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(tempArr[6]);
+        tId3 = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(tempArr[7]);
+        tVal3 = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(tempArr[8]);
         tCost = (int)(1 + tRar * ((tVal1 + tVal2 + tVal3) * 3));
         tSale = (int)(1 + tRar * ((tVal1 + tVal2 + tVal3) * 5));
         if (showText) {
