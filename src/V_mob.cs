@@ -64,7 +64,6 @@ public class V_mob : MonoBehaviour {
 		if(mybone != null) initialRotation = mybone.rotation;
 	}
 	public void OnMouseDown () {
-		bool r = true;
 		sText = GameObject.Find("gui_texto");
 		if (sText!=null) {
 			sTextS = (GUI_TEXT)sText.GetComponent(typeof(GUI_TEXT));
@@ -74,14 +73,14 @@ public class V_mob : MonoBehaviour {
 			//убираем характеристики
 			((GUI_TEXT2)sText2.GetComponent(typeof(GUI_TEXT2))).TIP = 0;
 		}
-		V_mob a;
-		var b = 0;
-		var g = GameObject.FindGameObjectsWithTag("En");
-		for (var n = g.Length; b < n; b++) {
-			if (g[b].name.Contains("V_mob")) {
-				a = (V_mob)g[b].GetComponent(typeof(V_mob));
-				if (a.ClicK == r) {
-					a.ClicK = false;
+		V_mob mob;
+		var index = 0;
+		var enemies = GameObject.FindGameObjectsWithTag("En");
+		for (var count = enemies.Length; index < count; index++) {
+			if (enemies[index].name.Contains("V_mob")) {
+				mob = (V_mob)enemies[index].GetComponent(typeof(V_mob));
+				if (mob.ClicK == true) {
+					mob.ClicK = false;
 				}
 			}
 		}
@@ -94,8 +93,7 @@ public class V_mob : MonoBehaviour {
 		TextSend();
 	}
 	public void Update () {
-		bool a = true;
-		if(stFuS.gPause == a) return;
+		if(stFuS.gPause == true) return;
 		if (target!=null) {
 			myTransform.position = Vector3.MoveTowards(myTransform.position, target.transform.position, moveSpeed*Freeze*Time.deltaTime);
 			myTransform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(myTransform.forward, target.transform.position - myTransform.position, Time.deltaTime*moveSpeed*1.4f, 0), new Vector3(0, 0, 1));
@@ -106,14 +104,14 @@ public class V_mob : MonoBehaviour {
 		}
 	}
 	public IEnumerator SlowUpdate () {
-		bool g = true;
+		bool on = true;
 		yield return new WaitForSeconds(0.2f);
 		// The coroutine restarts itself before the pause check, so the 0.2 s loop keeps running
 		// while the game is paused and only the work is skipped. It ends only through
 		// StopAllCoroutines in Destr.
 		StartCoroutine("SlowUpdate");
-		if(stFuS.gPause == g) yield break;
-		if(ClicK == g){
+		if(stFuS.gPause == on) yield break;
+		if(ClicK == on){
 			if(sTextS.tType == 2) TextSend();
 		} //перерисовка
 		// Freeze is a speed multiplier and recovers toward 1 every 0.2 s tick. Each tick adds
@@ -139,7 +137,7 @@ public class V_mob : MonoBehaviour {
 						TargeterS = (Targeter)target.GetComponent(typeof(Targeter));
 						// A waypoint marked CrosS ends the route: target is cleared and TiD is set
 						// to the sentinel 999.
-						if (TargeterS.CrosS == g) {
+						if (TargeterS.CrosS == on) {
 							target = null;
 							TiD = 999;
 						}
@@ -152,7 +150,7 @@ public class V_mob : MonoBehaviour {
 								Gcross = GameObject.Find("Targeter"+(TiD+1));
 								if (Gcross!=null) { //если следующий таргетер не пустой
 									TargeterS2 = (Targeter)Gcross.GetComponent(typeof(Targeter));
-									if (TargeterS2.CrosS == g) {
+									if (TargeterS2.CrosS == on) {
 										networkView.RPC("ToClR", RPCMode.All, false);
 										stFuS.networkView.RPC("SetSlow", RPCMode.All, true);
 										setSlo = true;
@@ -190,12 +188,11 @@ public class V_mob : MonoBehaviour {
 		}
 	}
 	public IEnumerator SlowUpdate2 () {//ежесекундное обновление полезное
-		bool a = true;
 		yield return new WaitForSeconds(1);
 		// This restarts itself before the pause check for the same reason as SlowUpdate, giving a
 		// 1 s tick that survives pauses.
 		StartCoroutine("SlowUpdate2");
-		if(stFuS.gPause == a) yield break;
+		if(stFuS.gPause == true) yield break;
 		//отрава
 		if (PoisoneDMG>0) {
 			networkView.RPC("toClP", RPCMode.All);
@@ -266,17 +263,16 @@ public class V_mob : MonoBehaviour {
 	[RPC]
 	public void ToClR (bool X1) {
 		//Выбор партикла исчезновения
-		bool r = true;
-		if(X1 == r){
+		if(X1 == true){
 			if(!stFuS.Basedac) stFuS.Basedac = true;
-			GameObject Cr = GameObject.Find("A_HolyTower");
-			if (Cr!=null) {
-				var Crf = Instantiate(Resources.Load("Part_gemR2", typeof(GameObject)), myTransform.position, Quaternion.Euler(0, 0, 0)) as GameObject;
-				var pe = Crf.GetComponent<ParticleEmitter>();
-				var bb = Cr.GetComponent<BTower>();
+			GameObject holyTower = GameObject.Find("A_HolyTower");
+			if (holyTower!=null) {
+				var burst = Instantiate(Resources.Load("Part_gemR2", typeof(GameObject)), myTransform.position, Quaternion.Euler(0, 0, 0)) as GameObject;
+				var pe = burst.GetComponent<ParticleEmitter>();
+				var tower = holyTower.GetComponent<BTower>();
 				if(pe) {
-					pe.minSize *= bb.eValue;
-					pe.maxSize *= bb.eValue;
+					pe.minSize *= tower.eValue;
+					pe.maxSize *= tower.eValue;
 				}
 			}
 		} else {
@@ -354,12 +350,12 @@ public class V_mob : MonoBehaviour {
 	}
 	[RPC]
 	public void HealSent (float X1, int X2, float X3) {
-		bool rw = true;
+		bool on = true;
 		HEALTH = X1;//синхронное значение
 		ARMOR = X2;
 
 		//Помошник-Ударanim
-		if(stFuS.OPT_MOBD == rw){
+		if(stFuS.OPT_MOBD == on){
 			hTc = myTransform.Find("GUIhC(Clone)");
 			if(hTc!=null) Destroy(hTc.gameObject);
 			helpObject = (GameObject)Instantiate(Resources.Load("GUIhC", typeof(GameObject)), myTransform.position+new Vector3(0.64f,0,0), Quaternion.Euler(0,0,0)); //0.64f дополнительное смещение при которой меняется анимация
@@ -380,7 +376,7 @@ public class V_mob : MonoBehaviour {
 		}
 		
 		//Помошник-Удар
-		if(stFuS.OPT_MOBH == rw){
+		if(stFuS.OPT_MOBH == on){
 			hT = myTransform.Find("HealPlane(Clone)");
 			if(hT==null){
 				helpObject2 = (GameObject)Instantiate(Resources.Load("HealPlane", typeof(GameObject)), myTransform.position+new Vector3(0,0,0.1f), myTransform.rotation);
@@ -454,8 +450,7 @@ public class V_mob : MonoBehaviour {
 			}
 			//Shake
 			if(Type>7){
-				var mcShs = (MainCamera)Camera.main.GetComponent(typeof(MainCamera));
-				mcShs.StartCoroutine("Shake", Type);
+				((MainCamera)Camera.main.GetComponent(typeof(MainCamera))).StartCoroutine("Shake", Type);
 			}
 			//Smert
 			if(TypeModel==0) Cr = (GameObject)Instantiate(Resources.Load("Part_gemType0", typeof(GameObject)), myTransform.position, myTransform.rotation);
@@ -471,7 +466,6 @@ public class V_mob : MonoBehaviour {
 	[RPC]
 	public void STARTE (float X1, int X2, int X3, float X4, int X5, int X6, int X8, int X9, float X10) {
 		//первоначальное задание значений объекту
-		bool b = true;
 		// STARTE must arrive before the movement and tick loops do any work. It sets the target
 		// and starts the coroutines, and SlowUpdate2 is started only on the server because only
 		// the server applies damage.
@@ -515,7 +509,7 @@ public class V_mob : MonoBehaviour {
 			renderer.material.mainTexture = (Texture)Resources.Load("V_zomb", typeof(Texture));
 		}
 		// This setting overrides any per-model mesh chosen above, because it runs last.
-		if(stFuS.OPT_MOBL==b){
+		if(stFuS.OPT_MOBL==true){
 			hA = (MeshFilter)Resources.Load("V_mobL", typeof(MeshFilter));
 			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)hA.GetComponent(typeof(MeshFilter))).sharedMesh;
 		}
