@@ -14,7 +14,7 @@ public class MainCamera : MonoBehaviour
 	[NonSerialized]
 	public static float OrSize = 7f;
 
-	private object ray;
+	private Ray ray;
 
 	private RaycastHit hit;
 
@@ -88,14 +88,14 @@ public class MainCamera : MonoBehaviour
 	{
 		for (int index = 45; index > 0; index--)
 		{
-			GameObject gameObject = GameObject.Find(RuntimeServices.op_Addition("Maslyatnya", index).ToString());
-			if ((bool)gameObject)
+			GameObject buttonObject = GameObject.Find(RuntimeServices.op_Addition("Maslyatnya", index).ToString());
+			if (buttonObject)
 			{
-				Buttons buttons = (Buttons)gameObject.GetComponent(typeof(Buttons));
+				Buttons buttons = (Buttons)buttonObject.GetComponent(typeof(Buttons));
 				if (!buttons.mDisActive)
 				{
 					Vector3 position = myTransform.position;
-					position.x = gameObject.transform.position.x;
+					position.x = buttonObject.transform.position.x;
 					myTransform.position = position;
 					break;
 				}
@@ -113,8 +113,8 @@ public class MainCamera : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator DoStart()
 	{
-		bool flag = true;
-		if (inito == flag)
+		bool on = true;
+		if (inito == on)
 		{
 			yield break;
 		}
@@ -159,19 +159,19 @@ public class MainCamera : MonoBehaviour
 				OrSize = 7f;
 			}
 			AInterface();
-			GameObject gameObject = null;
-			if (Co == flag)
+			GameObject gemDisplay = null;
+			if (Co == on)
 			{
 				// In ortho mode the gem display is scaled by OrSize, like GUIo in Orth, so it
 				// keeps its screen size at the starting zoom.
-				gameObject = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("GUIShowGems", typeof(GameObject)), base.camera.ScreenToWorldPoint(new Vector3((float)Pr.width * 0.001f, (float)Pr.height * 0.99f, 1.65f)), Quaternion.Euler(0f, 0f, 0f));
-				gameObject.transform.localScale *= OrSize;
+				gemDisplay = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("GUIShowGems", typeof(GameObject)), base.camera.ScreenToWorldPoint(new Vector3((float)Pr.width * 0.001f, (float)Pr.height * 0.99f, 1.65f)), Quaternion.Euler(0f, 0f, 0f));
+				gemDisplay.transform.localScale *= OrSize;
 			}
 			else
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("GUIShowGems", typeof(GameObject)), base.camera.ScreenToWorldPoint(new Vector3((float)Screen.width * 0.01f, (float)Screen.height * 0.99f, 1.65f)), Quaternion.Euler(0f, 0f, 0f));
+				gemDisplay = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("GUIShowGems", typeof(GameObject)), base.camera.ScreenToWorldPoint(new Vector3((float)Screen.width * 0.01f, (float)Screen.height * 0.99f, 1.65f)), Quaternion.Euler(0f, 0f, 0f));
 			}
-			gameObject.transform.parent = myTransform.FindChild("GUI").transform;
+			gemDisplay.transform.parent = myTransform.FindChild("GUI").transform;
 		}
 		if (stFuS.LEVEL == 0)
 		{
@@ -188,25 +188,25 @@ public class MainCamera : MonoBehaviour
 	/// </summary>
 	public virtual void sLamp()
 	{
-		bool flag = true;
-		GameObject gameObject = myTransform.FindChild("Ligh").gameObject;
-		gameObject.light.color = new Vector4(stFuS.bCr / 255, stFuS.bCg / 255, stFuS.bCb / 255, 1f);
+		bool on = true;
+		GameObject lamp = myTransform.FindChild("Ligh").gameObject;
+		lamp.light.color = new Vector4(stFuS.bCr / 255, stFuS.bCg / 255, stFuS.bCb / 255, 1f);
 		if (!stFuS.OPT_WFX)
 		{
-			gameObject.light.shadows = LightShadows.None;
-			gameObject.light.renderMode = LightRenderMode.ForceVertex;
+			lamp.light.shadows = LightShadows.None;
+			lamp.light.renderMode = LightRenderMode.ForceVertex;
 		}
 		else
 		{
-			gameObject.light.shadows = LightShadows.Hard;
+			lamp.light.shadows = LightShadows.Hard;
 		}
-		if (stFuS.OPT_CAM == flag)
+		if (stFuS.OPT_CAM == on)
 		{
-			gameObject.light.intensity = 2.7f;
+			lamp.light.intensity = 2.7f;
 		}
 		else
 		{
-			gameObject.light.intensity = 1.8f;
+			lamp.light.intensity = 1.8f;
 		}
 	}
 
@@ -216,9 +216,9 @@ public class MainCamera : MonoBehaviour
 	/// </summary>
 	public virtual void AInterface()
 	{
-		bool flag = true;
+		bool on = true;
 		base.particleSystem.Play();
-		if (Co == flag)
+		if (Co == on)
 		{
 			Orth();
 			return;
@@ -296,7 +296,7 @@ public class MainCamera : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
+		bool on = true;
 		// Intro drift while TIMER is under 4. Perspective z moves toward 6.2, faster while above
 		// 11. Ortho zoom shrinks by 0.5% per frame until OrSize reaches 5.4.
 		if (stFuS.TIMER < 4)
@@ -327,14 +327,14 @@ public class MainCamera : MonoBehaviour
 			ray = base.camera.ScreenPointToRay(Input.mousePosition);
 			// A press that starts on UI, a gem or the tower sets ClicK, so the drag that follows
 			// does not pan the camera until the button is released.
-			if (Physics.Raycast((Ray)ray, out hit) && (hit.collider.gameObject.tag == "CancArea" || hit.collider.gameObject.tag == "ButtoN" || hit.collider.gameObject.tag == "GeM" || hit.collider.gameObject.tag == "HolyTower"))
+			if (Physics.Raycast(ray, out hit) && (hit.collider.gameObject.tag == "CancArea" || hit.collider.gameObject.tag == "ButtoN" || hit.collider.gameObject.tag == "GeM" || hit.collider.gameObject.tag == "HolyTower"))
 			{
 				ClicK = true;
 			}
 		}
 		if (Input.GetMouseButton(0))
 		{
-			if (ClicK == flag)
+			if (ClicK == on)
 			{
 				return;
 			}
@@ -354,7 +354,7 @@ public class MainCamera : MonoBehaviour
 					position.y = myTransform.position.y - Input.GetAxis("Mouse Y") * 0.333f;
 					myTransform.position = position;
 				}
-				if (Co == flag)
+				if (Co == on)
 				{
 					if ((bool)GUIo)
 					{
@@ -389,7 +389,7 @@ public class MainCamera : MonoBehaviour
 					// A positive value means the fingers moved closer together, which increases
 					// OrSize or z and zooms out.
 					deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
-					if (Co == flag)
+					if (Co == on)
 					{
 						OrSize += deltaMagnitudeDiff * perspectiveZoomSpeed;
 						OrthScale();
