@@ -89,10 +89,10 @@ public class Creature : MonoBehaviour
 	[RPC]
 	public virtual void ToParent(NetworkViewID X1)
 	{
- 		GameObject myGe = NetworkView.Find(X1).gameObject;
-		myGe.transform.parent = myTransform.transform; 
+ 		GameObject gem = NetworkView.Find(X1).gameObject;
+		gem.transform.parent = myTransform.transform; 
   		// Places the gem 1.25 units along z from this object's position.
-  		myGe.transform.position = myTransform.transform.position+new Vector3(0, 0, 1.25f);
+  		gem.transform.position = myTransform.transform.position+new Vector3(0, 0, 1.25f);
 	}
  
 	public virtual void  OnCollisionEnter (Collision collision)

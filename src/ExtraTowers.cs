@@ -140,9 +140,9 @@ public class ExtraTowers : MonoBehaviour {
 
 		// Clears the selection flag on every other extra building, so only the clicked one stays
 		// selected.
-		foreach (GameObject _go in GameObject.FindGameObjectsWithTag("Ex")) {
-			if (RuntimeServices.op_Member("E_", _go.name)){
-				ExtraTowers extraTowers = (ExtraTowers)_go.GetComponent(typeof(ExtraTowers));
+		foreach (GameObject building in GameObject.FindGameObjectsWithTag("Ex")) {
+			if (RuntimeServices.op_Member("E_", building.name)){
+				ExtraTowers extraTowers = (ExtraTowers)building.GetComponent(typeof(ExtraTowers));
 				if ((extraTowers.ClicK == _true)){
 					extraTowers.ClicK = false;					
 				}

@@ -164,7 +164,7 @@ public class HolyTower : MonoBehaviour
 	{
 		int i = 0;
 		GameObject[] objects = (GameObject[]) FindObjectsOfType( typeof(GameObject) );
-		int count = ((Array) objects).Length;
+		int count = objects.Length;
 		for (; i < count; i++)
 		{
 			if ( objects[i].name == "GemRange(Clone)" || 
@@ -212,7 +212,7 @@ public class HolyTower : MonoBehaviour
 					// range are reset for all players.
 					if ( ! Physics.Raycast(this.myTransform.position, new Vector3(0f, 0f, 1f) * 2f, out this.hit) )
 					{
-						this.networkView.RPC("SetUpde", RPCMode.AllBuffered, (object) false, (object) 0f);
+						this.networkView.RPC("SetUpde", RPCMode.AllBuffered, false, 0f);
 					}
 					if ( this.GradEp == false )
 					{
@@ -344,11 +344,11 @@ public class HolyTower : MonoBehaviour
 						this.SpawnOp();
 						if ( this.stFuS.Lang == "ru" )
 						{
-							this.sTextS.MessAge = RuntimeServices.op_Addition("Цена след. башни: \n....", (object) this.stFuS.HTowerP);
+							this.sTextS.MessAge = RuntimeServices.op_Addition("Цена след. башни: \n....", this.stFuS.HTowerP);
 						}
 						else
 						{
-							this.sTextS.MessAge = RuntimeServices.op_Addition("Next Tower price: \n....", (object) this.stFuS.HTowerP);
+							this.sTextS.MessAge = RuntimeServices.op_Addition("Next Tower price: \n....", this.stFuS.HTowerP);
 						}
 						this.sTextS.tType = 3;
 						this.sTextS.ReUpdate();
@@ -421,12 +421,12 @@ public class HolyTower : MonoBehaviour
 	[RPC]
 	public virtual void ToParent(NetworkViewID X1)
 	{
-		GameObject gnamE;
-		gnamE = NetworkView.Find(X1).gameObject;
-		gnamE.transform.parent = this.myTransform.transform;
+		GameObject gem;
+		gem = NetworkView.Find(X1).gameObject;
+		gem.transform.parent = this.myTransform.transform;
 		// The gem sits 1.25 units along +z from the tower on every client, whatever position it
 		// was created at.
-		gnamE.transform.position = this.myTransform.transform.position + new Vector3(0f, 0f, 1.25f);
+		gem.transform.position = this.myTransform.transform.position + new Vector3(0f, 0f, 1.25f);
 	}
 
 	[RPC]
@@ -434,7 +434,7 @@ public class HolyTower : MonoBehaviour
 	{
 		// Reparents the tower under the current level's root object, named "L" plus the level
 		// number plus "(Clone)".
-		this.myTransform.parent = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("L", (object) this.stFuS.LEVEL), "(Clone)")).transform;
+		this.myTransform.parent = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("L", this.stFuS.LEVEL), "(Clone)")).transform;
 		GameObject spark;
 		spark = (GameObject) Instantiate((GameObject) Resources.Load("Part_gemSpark2", typeof(GameObject)), this.myTransform.position, Quaternion.Euler(0f, 0f, 0f));
 		LerpPos lerp;
