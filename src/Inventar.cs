@@ -84,10 +84,10 @@ public class Inventar : MonoBehaviour
 				if (mDisActive == true)
 				{
 					mDisActive = false;
-					GameObject Ggg = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Part_gemRe2", typeof(GameObject)), transform.position, transform.rotation);
-					Ggg.transform.parent = transform.parent;
+					GameObject burst = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Part_gemRe2", typeof(GameObject)), transform.position, transform.rotation);
+					burst.transform.parent = transform.parent;
 					// The burst is parented to the button's parent and removed after one second.
-					UnityEngine.Object.Destroy(Ggg, 1f);
+					UnityEngine.Object.Destroy(burst, 1f);
 				}
 			}
 			else
@@ -189,14 +189,14 @@ public class Inventar : MonoBehaviour
 			{
 				// AllBuffered keeps the call in the network buffer, so players who join later also
 				// receive the current fast setting.
-				stFu.networkView.RPC("SetFast", RPCMode.AllBuffered, (object)true);
+				stFu.networkView.RPC("SetFast", RPCMode.AllBuffered, true);
 				// The button swaps to the mesh for the opposite state; the mesh reflects this
 				// click, not a confirmed server value.
 				meshF = (MeshFilter)Resources.Load("B_bSpd2", typeof(MeshFilter));
 			}
 			else
 			{
-				stFu.networkView.RPC("SetFast", RPCMode.AllBuffered, (object)false);
+				stFu.networkView.RPC("SetFast", RPCMode.AllBuffered, false);
 				meshF = (MeshFilter)Resources.Load("B_bSpd1", typeof(MeshFilter));
 			}
 			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)meshF.GetComponent(typeof(MeshFilter))).sharedMesh;
@@ -205,12 +205,12 @@ public class Inventar : MonoBehaviour
 		{
 			if (!stFuS.gPause)
 			{
-				stFu.networkView.RPC("setPause", RPCMode.AllBuffered, (object)true);
+				stFu.networkView.RPC("setPause", RPCMode.AllBuffered, true);
 				meshF = (MeshFilter)Resources.Load("B_bSpdb2", typeof(MeshFilter));
 			}
 			else
 			{
-				stFu.networkView.RPC("setPause", RPCMode.AllBuffered, (object)false);
+				stFu.networkView.RPC("setPause", RPCMode.AllBuffered, false);
 				meshF = (MeshFilter)Resources.Load("B_bSpdb1", typeof(MeshFilter));
 			}
 			// Sent with plain All, so this call is not buffered for players joining later, unlike

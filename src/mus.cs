@@ -46,7 +46,7 @@ public class mus : MonoBehaviour
         i = 0f;
         // A timer of 5.4 gives a step of about 0.185 per second, so a full fade takes about 5.4
         // seconds.
-        step = 1f / (float)timer;
+        step = 1f / timer;
 
         while (i <= 1f)
         {
@@ -137,7 +137,7 @@ public class mus : MonoBehaviour
                 StartCoroutine(FadeAudio(5.4f, Fade.Out));
                 // Hands over to the sibling object under the same root, so the two players
                 // alternate mus1, mus2, mus1 and so on.
-                if (((GameObject)gameObject).name == "mus1")
+                if (gameObject.name == "mus1")
                 {
                     StartCoroutine(((mus)transform.root.FindChild("mus2").GetComponent(typeof(mus))).Plays());
                 }
@@ -157,8 +157,7 @@ public class mus : MonoBehaviour
 
     public virtual System.Collections.IEnumerator DownloadTr(int X1)
     {
-        bool n = true;
-        if (FullList == n)
+        if (FullList == true)
         {
             print("Was fullList, nothink download");
             yield break;
@@ -221,7 +220,6 @@ public class mus : MonoBehaviour
 
     public virtual System.Collections.IEnumerator GetAudio()
     {
-        bool t = true;
         // Holds at most 21 names; a 22nd matching file in persistentDataPath throws
         // IndexOutOfRangeException.
         mListT = new string[21];
@@ -260,7 +258,7 @@ public class mus : MonoBehaviour
         else
         {
             yield return StartCoroutine(testConnect());
-            if (Yesc == t)
+            if (Yesc == true)
             {
                 yield return null;
                 StartCoroutine(DownloadTr(UnityEngine.Random.Range(1, 20)));
