@@ -67,12 +67,11 @@ public class HolyTower : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		bool on = true;
 		this.stFuS = (server) GameObject.Find("netWorld").GetComponent( typeof(server) );
 		if ( this.hasGem == false )
 		{
 			this.sCam = GameObject.Find("Camera(Clone)");
-			if ( this.SpawnOu == on )
+			if ( this.SpawnOu )
 			{
 				this.SpawnOp();
 			}
@@ -279,8 +278,7 @@ public class HolyTower : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool on = true;
-		if ( this.GradEpDrag == on )
+		if ( this.GradEpDrag )
 		{
 			// The 50-pixel left shift matches the screen point used for the ray below, so the
 			// tower and the placement check follow the same point.
@@ -330,7 +328,7 @@ public class HolyTower : MonoBehaviour
 				// "Buildable" collider and the sphere found nothing overlapping.
 				if ( this.renderer.material.color == Color.white )
 				{
-					if ( this.DragNew == on )
+					if ( this.DragNew )
 					{
 						this.posTemp = this.myTransform.position;
 						this.GradEpDrag = false;
@@ -359,7 +357,7 @@ public class HolyTower : MonoBehaviour
 				{
 					// A tower that was already placed and is being moved snaps back to the last
 					// accepted position in posTemp when dropped on an invalid spot.
-					if ( this.DragNew == on )
+					if ( this.DragNew )
 					{
 						this.myTransform.position = this.posTemp;
 						this.GradEpDrag = false;
@@ -452,12 +450,11 @@ public class HolyTower : MonoBehaviour
 	[RPC]
 	public virtual void SetS()
 	{
-		bool on = true;
 		this.audio.PlayOneShot(this.begint, 0.4f);
-		((MeshCollider) this.gameObject.GetComponent( typeof(MeshCollider) )).enabled = on;
+		((MeshCollider) this.gameObject.GetComponent( typeof(MeshCollider) )).enabled = true;
 		// Moving the tower onto this layer is part of setting it up as placed.
 		this.gameObject.layer = LayerMask.NameToLayer("TransparentFX");
-		this.DragNew = on;
+		this.DragNew = true;
 		// Only the owner of a player-built tower creates its gem. Other clients darken the tower
 		// to RGB 0.1 to mark it as not their own.
 		if ( this.networkView.isMine && this.hasGem == false )

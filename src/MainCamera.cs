@@ -113,8 +113,7 @@ public class MainCamera : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator DoStart()
 	{
-		bool on = true;
-		if (inito == on)
+		if (inito)
 		{
 			yield break;
 		}
@@ -160,7 +159,7 @@ public class MainCamera : MonoBehaviour
 			}
 			AInterface();
 			GameObject gemDisplay = null;
-			if (Co == on)
+			if (Co)
 			{
 				// In ortho mode the gem display is scaled by OrSize, like GUIo in Orth, so it
 				// keeps its screen size at the starting zoom.
@@ -188,7 +187,6 @@ public class MainCamera : MonoBehaviour
 	/// </summary>
 	public virtual void sLamp()
 	{
-		bool on = true;
 		GameObject lamp = myTransform.FindChild("Ligh").gameObject;
 		lamp.light.color = new Vector4(stFuS.bCr / 255, stFuS.bCg / 255, stFuS.bCb / 255, 1f);
 		if (!stFuS.OPT_WFX)
@@ -200,7 +198,7 @@ public class MainCamera : MonoBehaviour
 		{
 			lamp.light.shadows = LightShadows.Hard;
 		}
-		if (stFuS.OPT_CAM == on)
+		if (stFuS.OPT_CAM)
 		{
 			lamp.light.intensity = 2.7f;
 		}
@@ -216,9 +214,8 @@ public class MainCamera : MonoBehaviour
 	/// </summary>
 	public virtual void AInterface()
 	{
-		bool on = true;
 		base.particleSystem.Play();
-		if (Co == on)
+		if (Co)
 		{
 			Orth();
 			return;
@@ -296,7 +293,6 @@ public class MainCamera : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool on = true;
 		// Intro drift while TIMER is under 4. Perspective z moves toward 6.2, faster while above
 		// 11. Ortho zoom shrinks by 0.5% per frame until OrSize reaches 5.4.
 		if (stFuS.TIMER < 4)
@@ -334,7 +330,7 @@ public class MainCamera : MonoBehaviour
 		}
 		if (Input.GetMouseButton(0))
 		{
-			if (ClicK == on)
+			if (ClicK)
 			{
 				return;
 			}
@@ -354,7 +350,7 @@ public class MainCamera : MonoBehaviour
 					position.y = myTransform.position.y - Input.GetAxis("Mouse Y") * 0.333f;
 					myTransform.position = position;
 				}
-				if (Co == on)
+				if (Co)
 				{
 					if ((bool)GUIo)
 					{
@@ -389,7 +385,7 @@ public class MainCamera : MonoBehaviour
 					// A positive value means the fingers moved closer together, which increases
 					// OrSize or z and zooms out.
 					deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
-					if (Co == on)
+					if (Co)
 					{
 						OrSize += deltaMagnitudeDiff * perspectiveZoomSpeed;
 						OrthScale();

@@ -79,7 +79,7 @@ public class V_mob : MonoBehaviour {
 		for (var count = enemies.Length; index < count; index++) {
 			if (enemies[index].name.Contains("V_mob")) {
 				mob = (V_mob)enemies[index].GetComponent(typeof(V_mob));
-				if (mob.ClicK == true) {
+				if (mob.ClicK) {
 					mob.ClicK = false;
 				}
 			}
@@ -93,7 +93,7 @@ public class V_mob : MonoBehaviour {
 		TextSend();
 	}
 	public void Update () {
-		if(stFuS.gPause == true) return;
+		if(stFuS.gPause) return;
 		if (target!=null) {
 			myTransform.position = Vector3.MoveTowards(myTransform.position, target.transform.position, moveSpeed*Freeze*Time.deltaTime);
 			myTransform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(myTransform.forward, target.transform.position - myTransform.position, Time.deltaTime*moveSpeed*1.4f, 0), new Vector3(0, 0, 1));
@@ -104,14 +104,13 @@ public class V_mob : MonoBehaviour {
 		}
 	}
 	public IEnumerator SlowUpdate () {
-		bool on = true;
 		yield return new WaitForSeconds(0.2f);
 		// The coroutine restarts itself before the pause check, so the 0.2 s loop keeps running
 		// while the game is paused and only the work is skipped. It ends only through
 		// StopAllCoroutines in Destr.
 		StartCoroutine("SlowUpdate");
-		if(stFuS.gPause == on) yield break;
-		if(ClicK == on){
+		if(stFuS.gPause) yield break;
+		if(ClicK){
 			if(sTextS.tType == 2) TextSend();
 		} //перерисовка
 		// Freeze is a speed multiplier and recovers toward 1 every 0.2 s tick. Each tick adds
@@ -137,7 +136,7 @@ public class V_mob : MonoBehaviour {
 						TargeterS = (Targeter)target.GetComponent(typeof(Targeter));
 						// A waypoint marked CrosS ends the route: target is cleared and TiD is set
 						// to the sentinel 999.
-						if (TargeterS.CrosS == on) {
+						if (TargeterS.CrosS) {
 							target = null;
 							TiD = 999;
 						}
@@ -150,7 +149,7 @@ public class V_mob : MonoBehaviour {
 								Gcross = GameObject.Find("Targeter"+(TiD+1));
 								if (Gcross!=null) { //если следующий таргетер не пустой
 									TargeterS2 = (Targeter)Gcross.GetComponent(typeof(Targeter));
-									if (TargeterS2.CrosS == on) {
+									if (TargeterS2.CrosS) {
 										networkView.RPC("ToClR", RPCMode.All, false);
 										stFuS.networkView.RPC("SetSlow", RPCMode.All, true);
 										setSlo = true;
@@ -192,7 +191,7 @@ public class V_mob : MonoBehaviour {
 		// This restarts itself before the pause check for the same reason as SlowUpdate, giving a
 		// 1 s tick that survives pauses.
 		StartCoroutine("SlowUpdate2");
-		if(stFuS.gPause == true) yield break;
+		if(stFuS.gPause) yield break;
 		//отрава
 		if (PoisoneDMG>0) {
 			networkView.RPC("toClP", RPCMode.All);
@@ -263,7 +262,7 @@ public class V_mob : MonoBehaviour {
 	[RPC]
 	public void ToClR (bool X1) {
 		//Выбор партикла исчезновения
-		if(X1 == true){
+		if(X1){
 			if(!stFuS.Basedac) stFuS.Basedac = true;
 			GameObject holyTower = GameObject.Find("A_HolyTower");
 			if (holyTower!=null) {
@@ -350,12 +349,11 @@ public class V_mob : MonoBehaviour {
 	}
 	[RPC]
 	public void HealSent (float X1, int X2, float X3) {
-		bool on = true;
 		HEALTH = X1;//синхронное значение
 		ARMOR = X2;
 
 		//Помошник-Ударanim
-		if(stFuS.OPT_MOBD == on){
+		if(stFuS.OPT_MOBD){
 			hTc = myTransform.Find("GUIhC(Clone)");
 			if(hTc!=null) Destroy(hTc.gameObject);
 			helpObject = (GameObject)Instantiate(Resources.Load("GUIhC", typeof(GameObject)), myTransform.position+new Vector3(0.64f,0,0), Quaternion.Euler(0,0,0)); //0.64f дополнительное смещение при которой меняется анимация
@@ -376,7 +374,7 @@ public class V_mob : MonoBehaviour {
 		}
 		
 		//Помошник-Удар
-		if(stFuS.OPT_MOBH == on){
+		if(stFuS.OPT_MOBH){
 			hT = myTransform.Find("HealPlane(Clone)");
 			if(hT==null){
 				helpObject2 = (GameObject)Instantiate(Resources.Load("HealPlane", typeof(GameObject)), myTransform.position+new Vector3(0,0,0.1f), myTransform.rotation);
@@ -509,7 +507,7 @@ public class V_mob : MonoBehaviour {
 			renderer.material.mainTexture = (Texture)Resources.Load("V_zomb", typeof(Texture));
 		}
 		// This setting overrides any per-model mesh chosen above, because it runs last.
-		if(stFuS.OPT_MOBL==true){
+		if(stFuS.OPT_MOBL){
 			hA = (MeshFilter)Resources.Load("V_mobL", typeof(MeshFilter));
 			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)hA.GetComponent(typeof(MeshFilter))).sharedMesh;
 		}

@@ -157,7 +157,7 @@ public class mus : MonoBehaviour
 
     public virtual System.Collections.IEnumerator DownloadTr(int X1)
     {
-        if (FullList == true)
+        if (FullList)
         {
             print("Was fullList, nothink download");
             yield break;
@@ -258,7 +258,7 @@ public class mus : MonoBehaviour
         else
         {
             yield return StartCoroutine(testConnect());
-            if (Yesc == true)
+            if (Yesc)
             {
                 yield return null;
                 StartCoroutine(DownloadTr(UnityEngine.Random.Range(1, 20)));
