@@ -90,7 +90,7 @@ public class HolyTower : MonoBehaviour
 			}
 		}
 		this.sText = GameObject.Find("gui_texto");
-		if ( (bool) this.sText )
+		if ( this.sText )
 		{
 			this.sTextS = (GUI_TEXT) this.sText.GetComponent( typeof(GUI_TEXT) );
 		}
@@ -152,7 +152,7 @@ public class HolyTower : MonoBehaviour
 		}
 		// Without an upgrade state there is nothing to show, so a freshly made indicator is
 		// removed at once.
-		if ( this.GradEp == false && (bool) this.GrS )
+		if ( this.GradEp == false && this.GrS )
 		{
 			Destroy(this.GrS);
 		}
@@ -193,14 +193,14 @@ public class HolyTower : MonoBehaviour
 				// A second click while the buttons are shown closes them. The move button is
 				// destroyed unguarded, so these lines assume it exists whenever the sell button
 				// does.
-				if ( (bool) this.hTt || (bool) this.hTt3 )
+				if ( this.hTt || this.hTt3 )
 				{
-					if ( (bool) this.hTt )
+					if ( this.hTt )
 					{
 						Destroy(this.hTt.gameObject);
 					}
 					Destroy(this.hTt3.gameObject);
-					if ( (bool) this.hTt2 )
+					if ( this.hTt2 )
 					{
 						Destroy(this.hTt2.gameObject);
 					}
@@ -245,7 +245,7 @@ public class HolyTower : MonoBehaviour
 		else
 		{
 			this.sText = GameObject.Find("gui_texto");
-			if ( (bool) this.sText )
+			if ( this.sText )
 			{
 				this.sTextS = (GUI_TEXT) this.sText.GetComponent( typeof(GUI_TEXT) );
 				if ( this.GInv == false )
@@ -320,7 +320,7 @@ public class HolyTower : MonoBehaviour
 			}
 			if ( Input.GetMouseButtonUp(0) )
 			{
-				if ( (bool) this.mColl )
+				if ( this.mColl )
 				{
 					((MeshCollider) this.mColl.GetComponent( typeof(MeshCollider) )).enabled = false;
 				}
@@ -336,7 +336,7 @@ public class HolyTower : MonoBehaviour
 						((MeshCollider) this.gameObject.GetComponent( typeof(MeshCollider) )).enabled = true;
 						return;
 					}
-					if ( (bool) this.sText )
+					if ( this.sText )
 					{
 						this.GradEpDrag = false;
 						this.SpawnOp();
@@ -390,7 +390,7 @@ public class HolyTower : MonoBehaviour
 		}
 		else
 		{
-			if ( (bool) this.GnamE && ! this.stFuS.gPause 
+			if ( this.GnamE && ! this.stFuS.gPause 
 				&& UnityEngine.Random.Range(0, 20) == 1 )
 			{
 				this.GeM.GemUp(true);

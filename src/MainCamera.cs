@@ -279,16 +279,16 @@ public class MainCamera : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Shake(int X1)
 	{
-		float y = (float)X1 * 0.04f;
-		Vector3 aTem = myTransform.eulerAngles;
-		while (y >= 0f)
+		float strength = X1 * 0.04f;
+		Vector3 startAngles = myTransform.eulerAngles;
+		while (strength >= 0f)
 		{
-			myTransform.eulerAngles += UnityEngine.Random.insideUnitSphere * y;
-			y -= 0.01f;
+			myTransform.eulerAngles += UnityEngine.Random.insideUnitSphere * strength;
+			strength -= 0.01f;
 			yield return new WaitForSeconds(0.01f);
 		}
 		StopCoroutine("Shake");
-		myTransform.eulerAngles = aTem;
+		myTransform.eulerAngles = startAngles;
 	}
 
 	public virtual void Update()
@@ -352,7 +352,7 @@ public class MainCamera : MonoBehaviour
 				}
 				if (Co)
 				{
-					if ((bool)GUIo)
+					if (GUIo)
 					{
 						// The wheel is read only while the button is held down, so scrolling alone
 						// does not zoom.
@@ -372,7 +372,7 @@ public class MainCamera : MonoBehaviour
 				if (Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Moved)
 				{
 					touchDeltaPosition = Input.GetTouch(0).deltaPosition;
-					myTransform.Translate((0f - touchDeltaPosition.x) * 0.1f, (0f - touchDeltaPosition.y) * 0.1f, 0f);
+					myTransform.Translate(-touchDeltaPosition.x * 0.1f, -touchDeltaPosition.y * 0.1f, 0f);
 				}
 				if (Input.touchCount == 2)
 				{

@@ -478,38 +478,38 @@ public class V_mob : MonoBehaviour {
 		// HEALTHm keeps the starting health and serves as the 100% reference for the hit tint.
 		HEALTHm = X1;
 		moveSpeed = X10;
-		MeshFilter hA = null;
+		MeshFilter modelMesh = null;
 
 		if(TypeModel==1){
-			hA = (MeshFilter)Resources.Load("Creatures/D_worm", typeof(MeshFilter));
-			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)hA.GetComponent(typeof(MeshFilter))).sharedMesh;
+			modelMesh = (MeshFilter)Resources.Load("Creatures/D_worm", typeof(MeshFilter));
+			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)modelMesh.GetComponent(typeof(MeshFilter))).sharedMesh;
 		}
 		if(TypeModel==2){
-			hA = (MeshFilter)Resources.Load("Creatures/D_snail", typeof(MeshFilter));
-			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)hA.GetComponent(typeof(MeshFilter))).sharedMesh;
+			modelMesh = (MeshFilter)Resources.Load("Creatures/D_snail", typeof(MeshFilter));
+			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)modelMesh.GetComponent(typeof(MeshFilter))).sharedMesh;
 		}
 		if(TypeModel==4){
-			hA = (MeshFilter)Resources.Load("Creatures/D_mushr2", typeof(MeshFilter));
-			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)hA.GetComponent(typeof(MeshFilter))).sharedMesh;
+			modelMesh = (MeshFilter)Resources.Load("Creatures/D_mushr2", typeof(MeshFilter));
+			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)modelMesh.GetComponent(typeof(MeshFilter))).sharedMesh;
 		}
 		if(TypeModel==5){
-			hA = (MeshFilter)Resources.Load("Creatures/D_rooster", typeof(MeshFilter));
-			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)hA.GetComponent(typeof(MeshFilter))).sharedMesh;
+			modelMesh = (MeshFilter)Resources.Load("Creatures/D_rooster", typeof(MeshFilter));
+			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)modelMesh.GetComponent(typeof(MeshFilter))).sharedMesh;
 		}
 		if(TypeModel==6){
-			hA = (MeshFilter)Resources.Load("Creatures/D_dog", typeof(MeshFilter));
-			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)hA.GetComponent(typeof(MeshFilter))).sharedMesh;
+			modelMesh = (MeshFilter)Resources.Load("Creatures/D_dog", typeof(MeshFilter));
+			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)modelMesh.GetComponent(typeof(MeshFilter))).sharedMesh;
 			renderer.material.mainTexture = (Texture)Resources.Load("D_dog", typeof(Texture));
 		}
 		if(TypeModel==7){
-			hA = (MeshFilter)Resources.Load("V_zomb", typeof(MeshFilter));
-			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)hA.GetComponent(typeof(MeshFilter))).sharedMesh;
+			modelMesh = (MeshFilter)Resources.Load("V_zomb", typeof(MeshFilter));
+			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)modelMesh.GetComponent(typeof(MeshFilter))).sharedMesh;
 			renderer.material.mainTexture = (Texture)Resources.Load("V_zomb", typeof(Texture));
 		}
 		// This setting overrides any per-model mesh chosen above, because it runs last.
 		if(stFuS.OPT_MOBL){
-			hA = (MeshFilter)Resources.Load("V_mobL", typeof(MeshFilter));
-			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)hA.GetComponent(typeof(MeshFilter))).sharedMesh;
+			modelMesh = (MeshFilter)Resources.Load("V_mobL", typeof(MeshFilter));
+			((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)modelMesh.GetComponent(typeof(MeshFilter))).sharedMesh;
 		}
 		TypeStr = stFuS.GetTypename(TypeModel, Type);
 		StartCoroutine("SlowUpdate");
