@@ -263,13 +263,13 @@ public class GEM : MonoBehaviour
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray, out hit)) {
 				if(hit.collider.gameObject.tag == "GeM") {
-					GEM gback = null;
-					gback = (GEM)hit.collider.gameObject.GetComponent(typeof(GEM));
+					GEM clickedGem = null;
+					clickedGem = (GEM)hit.collider.gameObject.GetComponent(typeof(GEM));
 					sTextS.tType = 3;
 					if(stFuS.Lang == "ru")
-						TextSend("Владелец: " + gback.pNAME + "\n" + "Градация: " + gback.GradE + "\n" + "Урон: " + gback.GradE_dmg);
+						TextSend("Владелец: " + clickedGem.pNAME + "\n" + "Градация: " + clickedGem.GradE + "\n" + "Урон: " + clickedGem.GradE_dmg);
 					else {
-						TextSend("Owner: " + gback.pNAME + "\n" + "Grade: " + gback.GradE + "\n" + "Damage: " + gback.GradE_dmg);
+						TextSend("Owner: " + clickedGem.pNAME + "\n" + "Grade: " + clickedGem.GradE + "\n" + "Damage: " + clickedGem.GradE_dmg);
 					}
 				}
 			}
@@ -385,10 +385,10 @@ public class GEM : MonoBehaviour
 				sHitOB = hit.collider.gameObject;
 				AudioSource.PlayClipAtPoint(ButnGem5, myTransform.position);
 				if(((Object)sHitOB).name == "A_HolyTowerS(Clone)") {
-					HolyTower uh = (HolyTower)sHitOB.GetComponent(typeof(HolyTower));
+					HolyTower dropTower = (HolyTower)sHitOB.GetComponent(typeof(HolyTower));
 					// Dropping on an occupied tower sends the gem home. Otherwise the old tower is
 					// cleared and the new one takes this gem's range.
-					if(uh.GradEp == true) ReturnGem();
+					if(dropTower.GradEp == true) ReturnGem();
 					else {
 						sHitHTs.networkView.RPC("SetUpde", RPCMode.AllBuffered, false, 0f);
 						sHitHTs.GradEp = false;
@@ -399,17 +399,17 @@ public class GEM : MonoBehaviour
 						myTransform.position = GradEpos;
 						networkView.RPC("TID", RPCMode.AllBuffered, myTransform.position);
 						sHitOB.networkView.RPC("ToParent", RPCMode.AllBuffered, networkView.viewID);
-						uh.Range = GradE_range;
-						uh.GradEp = true;
+						dropTower.Range = GradE_range;
+						dropTower.GradEp = true;
 						SelecT = true;
 					}
 					if(GradEColorC == new Vector3(0,0,0)) networkView.RPC("GemPropDark", RPCMode.AllBuffered, true);
 				} else if(((Object)sHitOB).name == "Exploser") {
 					sHitOB.networkView.RPC("SetS", RPCMode.All);
-					Vector3 KD = sHitOB.transform.position;
+					Vector3 exploserPos = sHitOB.transform.position;
 					// Dropping on an Exploser detonates the gem there for 2*dmg*grade; the gem is
 					// then destroyed by Explode.
-					networkView.RPC("Explode", RPCMode.All, 2*GradE_dmg*GradE, GradE_spla, GradE_poiso, GradE_freeze, false, GradE_armdecr, KD);
+					networkView.RPC("Explode", RPCMode.All, 2*GradE_dmg*GradE, GradE_spla, GradE_poiso, GradE_freeze, false, GradE_armdecr, exploserPos);
 					SelecT = false;
 				} else if(((Object)sHitOB).name == "B_gUpC(Clone)") GemUp(true);
 				else if(((Object)sHitOB).name == "B_gUpC2(Clone)") GemUp(false);
@@ -425,24 +425,24 @@ public class GEM : MonoBehaviour
 					// The swap button moves this held gem and the gem the button names into each
 					// other's towers; it only acts if the other gem is not also held.
 					if(ShootA == false) {
-						B_gSwitcher ohh = (B_gSwitcher)sHitOB.GetComponent(typeof(B_gSwitcher));
-						GameObject vo = ohh.SwitchOb;
-						GEM so = (GEM)vo.GetComponent(typeof(GEM));
-						if(so.ShootA == true) {
+						B_gSwitcher swapButton = (B_gSwitcher)sHitOB.GetComponent(typeof(B_gSwitcher));
+						GameObject otherObject = swapButton.SwitchOb;
+						GEM otherGem = (GEM)otherObject.GetComponent(typeof(GEM));
+						if(otherGem.ShootA == true) {
 							myTransform.parent = null;
-							vo.transform.parent = null;
-							GtemPos = vo.transform.position;
-							vo.transform.position = GradEpos;
-							so.networkView.RPC("TID", RPCMode.AllBuffered, GradEpos);
-							sHitHT.networkView.RPC("ToParent", RPCMode.AllBuffered, vo.networkView.viewID);
-							so.sHitHT.networkView.RPC("ToParent", RPCMode.AllBuffered, networkView.viewID);
+							otherObject.transform.parent = null;
+							GtemPos = otherObject.transform.position;
+							otherObject.transform.position = GradEpos;
+							otherGem.networkView.RPC("TID", RPCMode.AllBuffered, GradEpos);
+							sHitHT.networkView.RPC("ToParent", RPCMode.AllBuffered, otherObject.networkView.viewID);
+							otherGem.sHitHT.networkView.RPC("ToParent", RPCMode.AllBuffered, networkView.viewID);
 							
-							vTemp1 = so.sHitHT;
-							vTemp2 = so.sHitHTs;
-							so.sHitHT = sHitHT;
-							so.sHitHTs = sHitHTs;
-							so.sHitHTs.networkView.RPC("SetUpde", RPCMode.AllBuffered, true, so.GradE_range);
-							so.GradEpos = GradEpos;
+							vTemp1 = otherGem.sHitHT;
+							vTemp2 = otherGem.sHitHTs;
+							otherGem.sHitHT = sHitHT;
+							otherGem.sHitHTs = sHitHTs;
+							otherGem.sHitHTs.networkView.RPC("SetUpde", RPCMode.AllBuffered, true, otherGem.GradE_range);
+							otherGem.GradEpos = GradEpos;
 							
 							myTransform.position = GtemPos;
 							sHitHT = vTemp1;
@@ -457,29 +457,29 @@ public class GEM : MonoBehaviour
 				} else if(hit.collider.gameObject.tag == "GeM" && hit.collider.gameObject.networkView.isMine) {
 					
 					sHitGEM = hit.collider.gameObject;
-					GEM tr = (GEM)sHitGEM.GetComponent(typeof(GEM));
+					GEM targetGem = (GEM)sHitGEM.GetComponent(typeof(GEM));
 					
 					// Merging needs a free, non-held target and enough energy. Grades and types
 					// must match for a real merge, which pools total mods, shots and sell value;
 					// otherwise this gem just goes home.
-					if(tr.hasGemo == false && ShootA == false && SelecT == true)
+					if(targetGem.hasGemo == false && ShootA == false && SelecT == true)
 					if(stFuS.clOILe >= HGemC) {
-						if(tr.ShootA == true) {
+						if(targetGem.ShootA == true) {
 							
-							if(GradE == tr.GradE && gemType == tr.gemType){
-								GradEmod = GradEmod + tr.GradEmod;
-								GradETotalShots = GradETotalShots + tr.GradETotalShots;
-								GSell = GSell +  tr.GSell + HGemC;
+							if(GradE == targetGem.GradE && gemType == targetGem.gemType){
+								GradEmod = GradEmod + targetGem.GradEmod;
+								GradETotalShots = GradETotalShots + targetGem.GradETotalShots;
+								GSell = GSell +  targetGem.GSell + HGemC;
 								// Channels combine by taking every channel set to 1 in the target,
 								// so red plus blue becomes purple (1,0,1). Other channel values
 								// are never copied.
-								if(GradEColorC != tr.GradEColorC) {
-									if(tr.GradEColorC.x == 1) GradEColorC.x = tr.GradEColorC.x;
-									if(tr.GradEColorC.y == 1) GradEColorC.y = tr.GradEColorC.y;
-									if(tr.GradEColorC.z == 1) GradEColorC.z = tr.GradEColorC.z;
+								if(GradEColorC != targetGem.GradEColorC) {
+									if(targetGem.GradEColorC.x == 1) GradEColorC.x = targetGem.GradEColorC.x;
+									if(targetGem.GradEColorC.y == 1) GradEColorC.y = targetGem.GradEColorC.y;
+									if(targetGem.GradEColorC.z == 1) GradEColorC.z = targetGem.GradEColorC.z;
 								}
 								// Two white gems merge into a black (dark) gem.
-								if(GradEColorC == new Vector3(1,1,1) && tr.GradEColorC == new Vector3(1,1,1)) {
+								if(GradEColorC == new Vector3(1,1,1) && targetGem.GradEColorC == new Vector3(1,1,1)) {
 									GradEColorC = new Vector3(0,0,0);
 									networkView.RPC("GemPropDark", RPCMode.AllBuffered, true);
 
@@ -506,10 +506,10 @@ public class GEM : MonoBehaviour
 								if(sHitHT) {
 									sHitHT.networkView.RPC("SetUpde", RPCMode.AllBuffered, false, 0f);
 									sHitHTs.Range = 0;
-									sHitHT = tr.sHitHT;
-									sHitHTs = tr.sHitHTs;
+									sHitHT = targetGem.sHitHT;
+									sHitHTs = targetGem.sHitHTs;
 								}
-								tr.sHitHT.networkView.RPC("ToParent", RPCMode.AllBuffered, networkView.viewID);
+								targetGem.sHitHT.networkView.RPC("ToParent", RPCMode.AllBuffered, networkView.viewID);
 								SelecT = true;
 								// The merged gem's buffered RPCs are dropped as well so late
 								// joiners do not recreate it.
@@ -565,7 +565,6 @@ public class GEM : MonoBehaviour
 	/// false keeps going. Held gems (hasGemo) rise without paying, and their cost does not grow.
 	/// </summary>
 	public void GemUp ( bool X1 ) {
-		bool onOne = true;
 		while(GradE <= 1 + gemType) {
 			if(stFuS.clOILe >= HGemC) {
 				networkView.RPC("OnDestroYtest", RPCMode.AllBuffered);
@@ -578,7 +577,7 @@ public class GEM : MonoBehaviour
 				HGemC = Mathf.CeilToInt((HGemC+HGemCIncr)*2);
 				GemText();
 				}
-				if(X1 == onOne) return;
+				if(X1 == true) return;
 				
 			} else {
 				break;
@@ -865,8 +864,8 @@ public class GEM : MonoBehaviour
 	public void OnDestroYtest () {
 		for (n = 0; n < GradE; n++) {
 			if(GradeOB[n] as GameObject) {
-				GameObject rt = (GameObject)GradeOB[n];
-				Destroy(rt.gameObject);
+				GameObject marker = (GameObject)GradeOB[n];
+				Destroy(marker.gameObject);
 			}
 			
 		}
@@ -1005,22 +1004,22 @@ public class GEM : MonoBehaviour
 		//X1 = dmg; X2 = poison; X3 = slow; X4 = spla; X5 = armdecr; X6 = gather
 		n = 0;
 		float dmgw = X1;
-		GameObject ua, ub;
+		GameObject gem, enemy;
 		foreach (GameObject gemItem in GameObject.FindGameObjectsWithTag("GeM")) {
-			ua = gemItem;
-			if((myTransform.position-ua.transform.position).magnitude >= 1.2f) continue;
-			if(ua != gameObject && ((Object)ua).name == "GEM(Clone)") Instantiate(Resources.Load("Part_gemPr", typeof(GameObject)), ua.transform.position, myTransform.rotation);
+			gem = gemItem;
+			if((myTransform.position-gem.transform.position).magnitude >= 1.2f) continue;
+			if(gem != gameObject && gem.name == "GEM(Clone)") Instantiate(Resources.Load("Part_gemPr", typeof(GameObject)), gem.transform.position, myTransform.rotation);
 		}
 
 		foreach (GameObject enemyItem in GameObject.FindGameObjectsWithTag("En"))
 		{
-		  ub = enemyItem;
-		  diff = myTransform.position-new Vector3(0,0,1.15f) - ub.transform.position;
+		  enemy = enemyItem;
+		  diff = myTransform.position-new Vector3(0,0,1.15f) - enemy.transform.position;
 		  if (!(diff.magnitude >= GradE_range))
-		  if ((((Object)ub).name.Contains("V_mob") || ((Object)ub).name.Contains("D_")))
+		  if ((enemy.name.Contains("V_mob") || enemy.name.Contains("D_")))
 		  if(n < GradE_spli) {
 			n++;
-			GEMSc(GradEColorC, (dmgw*GradE_dmg), X4, X2, X5, X3, 0, 3.6f, 0, 0, true, "Near", ub, 0, 0, X6);
+			GEMSc(GradEColorC, (dmgw*GradE_dmg), X4, X2, X5, X3, 0, 3.6f, 0, 0, true, "Near", enemy, 0, 0, X6);
 			dmgw = dmgw*0.75f;
 			
 		  } else {
@@ -1241,7 +1240,6 @@ public class GEM : MonoBehaviour
 	/// </summary>
 	[RPC]
 	public void GEMCreate ( bool X1 ) {
-		bool touHou = true;
 		
 		ArrGemColors[1] = (int)stFuS.cAvalR;
 		ArrGemColors[2] = (int)stFuS.cAvalG;
@@ -1293,15 +1291,15 @@ public class GEM : MonoBehaviour
 		if(GradEColor == 11) GradEColorC = new Vector3(0.25f,1,0);
 		if(GradEColor == 12) GradEColorC = new Vector3(0,0.25f,1);
 		if(GradEColor == 13) GradEColorC = new Vector3(0.4f,0.4f,1f);
-		string tFk = null;
+		string ownerName = null;
 		// Gems created with X1 true are labelled "Ally" or "Traitor" (by GInv) instead of the
 		// player's name; RECOUNT2 gives those labels one extra gemType.
-		if(X1 == touHou) {
-		if(GInv == true) tFk = ("Traitor");
-		else tFk = ("Ally");
-		} else tFk = stFuS.PNAME;
+		if(X1 == true) {
+		if(GInv == true) ownerName = ("Traitor");
+		else ownerName = ("Ally");
+		} else ownerName = stFuS.PNAME;
 		// Starts every new gem at grade 1 on all peers; RECOUNT2 then runs RecounT on each.
-		networkView.RPC("RECOUNT2", RPCMode.AllBuffered, GradEColor, 1, GradEColorC, tFk);
+		networkView.RPC("RECOUNT2", RPCMode.AllBuffered, GradEColor, 1, GradEColorC, ownerName);
 	}
 
 	[RPC]
@@ -1330,22 +1328,22 @@ public class GEM : MonoBehaviour
 	
 	public void TextSend2 () {
 		if(sText2) {
-		string hmstr = null;
+		string splitterLine = null;
 		
 		
 		
 		// Shows the splitter total only when positive; otherwise the line is empty.
-		if(GEMSf[0] > 0) hmstr = ("Splitter dmg: " + GEMSf[0]);
+		if(GEMSf[0] > 0) splitterLine = ("Splitter dmg: " + GEMSf[0]);
 		if(stFuS.Lang == "ru")
 			((TextMesh)sText2.GetComponent(typeof(TextMesh))).text = "+Урон: " + Mathf.FloorToInt((GradE_dmgX - 1f)*100).ToString("F0") + "%" + "\n" +  
 		"Крит.урон после: " + gemCrit.ToString() + "\n" + "Выстрелы: " + GradETotalShots.ToString() + "\n" + "Приоритет: " +
 		PrioR.ToString() + "\n" +
-		hmstr + "\n";
+		splitterLine + "\n";
 		
 		else ((TextMesh)sText2.GetComponent(typeof(TextMesh))).text = "+Damage: " + Mathf.FloorToInt((GradE_dmgX - 1f)*100).ToString("F0") + "%" + "\n" +  
 		"Rage hit after: " + gemCrit.ToString() + "\n" + "Shoots: " + GradETotalShots.ToString() + "\n" + "Priority: " +
 		PrioR.ToString() + "\n" +
-		hmstr + "\n";
+		splitterLine + "\n";
 		}
 	}
 	
