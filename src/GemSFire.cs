@@ -25,7 +25,6 @@ public class GemSFire : MonoBehaviour {
 	
 	
 	System.Collections.IEnumerator CloneSelf () {
-	bool i = true;
 		// Each tick schedules the next one before any early exit, so a pause skips the work but
 		// keeps the loop alive; once the fire fades out (loop off below) no tick runs.
 		yield return new WaitForSeconds(0.16f);
@@ -33,14 +32,14 @@ public class GemSFire : MonoBehaviour {
 	if (!particleSystem.loop) yield break;
 	StartCoroutine("CloneSelf");
 	
-	if (stFuS.gPause == i)
+	if (stFuS.gPause == true)
 	{
 	yield break;
 	}
 	
 	// Only a parent copy spawns new copies, and each copy takes the current DMG, so later spawns
 	// start weaker.
-	if (Parente == i)
+	if (Parente == true)
 	{
 		GameObject Gf  = (GameObject) Instantiate(Resources.Load("GemSFire", typeof(GameObject)), myTransform.position, Quaternion.Euler(0,0,0));
 		((GemSFire)Gf.GetComponent(typeof(GemSFire))).DMG = DMG;	

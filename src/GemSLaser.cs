@@ -25,8 +25,7 @@ public class GemSLaser : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-	bool i = true;
-	if (stFuS.gPause == i)
+	if (stFuS.gPause == true)
 	{
 	return;
 	}	

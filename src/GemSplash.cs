@@ -82,7 +82,6 @@ public class GemSplash : MonoBehaviour
 	/// </summary>
 	public virtual void Dmg(GameObject EneVGs )
 	{
-		bool nd = true;
 		if (EneVGs) {
 		if (Boo.Lang.Runtime.RuntimeServices.op_Member("V_mob",EneVGs.name)) {
 			EneVs = (V_mob) EneVGs.GetComponent (typeof(V_mob));			
@@ -123,7 +122,7 @@ public class GemSplash : MonoBehaviour
 					
 					// Counts a kill for the barrel explosion tally when the remaining health is
 					// below this hit's damage.
-					if (Barexpl == nd && EneVs.HEALTH < DMG) stFuS.Barexplac++;
+					if (Barexpl == true && EneVs.HEALTH < DMG) stFuS.Barexplac++;
 				}
 			}
 			if (GEMPink) {
