@@ -249,7 +249,7 @@ public class GEM : MonoBehaviour
 					go = item;
 					// Only other free gems of the same owner get a swap button; a held one is
 					// never offered.
-					if (go != gameObject && ((Object)go).name == "GEM(Clone)" && go.networkView.owner == Network.player) {
+					if (go != gameObject && go.name == "GEM(Clone)" && go.networkView.owner == Network.player) {
 						gs = (GEM)go.GetComponent(typeof(GEM));
 						if(gs.hasGemo == false) gs.GemCalledByGem();
 						if(gs.ClicK == true) gs.ClicK = false;
@@ -384,7 +384,7 @@ public class GEM : MonoBehaviour
 			if(Physics.Raycast(ray, out hit, Mathf.Infinity, ~(1 << 9))) {
 				sHitOB = hit.collider.gameObject;
 				AudioSource.PlayClipAtPoint(ButnGem5, myTransform.position);
-				if(((Object)sHitOB).name == "A_HolyTowerS(Clone)") {
+				if(sHitOB.name == "A_HolyTowerS(Clone)") {
 					HolyTower dropTower = (HolyTower)sHitOB.GetComponent(typeof(HolyTower));
 					// Dropping on an occupied tower sends the gem home. Otherwise the old tower is
 					// cleared and the new one takes this gem's range.
@@ -404,24 +404,24 @@ public class GEM : MonoBehaviour
 						SelecT = true;
 					}
 					if(GradEColorC == new Vector3(0,0,0)) networkView.RPC("GemPropDark", RPCMode.AllBuffered, true);
-				} else if(((Object)sHitOB).name == "Exploser") {
+				} else if(sHitOB.name == "Exploser") {
 					sHitOB.networkView.RPC("SetS", RPCMode.All);
 					Vector3 exploserPos = sHitOB.transform.position;
 					// Dropping on an Exploser detonates the gem there for 2*dmg*grade; the gem is
 					// then destroyed by Explode.
 					networkView.RPC("Explode", RPCMode.All, 2*GradE_dmg*GradE, GradE_spla, GradE_poiso, GradE_freeze, false, GradE_armdecr, exploserPos);
 					SelecT = false;
-				} else if(((Object)sHitOB).name == "B_gUpC(Clone)") GemUp(true);
-				else if(((Object)sHitOB).name == "B_gUpC2(Clone)") GemUp(false);
-				else if(((Object)sHitOB).name == "B_gUpC5(Clone)") GemUpE();
-				else if(((Object)sHitOB).name == "B_gSell(Clone)") StartCoroutine(GemSell());
-				else if(((Object)sHitOB).name == "A_HolyTower") {
+				} else if(sHitOB.name == "B_gUpC(Clone)") GemUp(true);
+				else if(sHitOB.name == "B_gUpC2(Clone)") GemUp(false);
+				else if(sHitOB.name == "B_gUpC5(Clone)") GemUpE();
+				else if(sHitOB.name == "B_gSell(Clone)") StartCoroutine(GemSell());
+				else if(sHitOB.name == "A_HolyTower") {
 					// Clicking the tower cycles target priority Near, Buildings, Least and back.
 					if(PrioR == "Near") PrioR = "Buildings";
 					else if(PrioR == "Buildings") PrioR = "Least";
 					else if(PrioR == "Least") PrioR = "Near";
 					networkView.RPC("Prior", RPCMode.AllBuffered, PrioR);
-				} else if(((Object)sHitOB).name == "B_gUpC4(Clone)") {
+				} else if(sHitOB.name == "B_gUpC4(Clone)") {
 					// The swap button moves this held gem and the gem the button names into each
 					// other's towers; it only acts if the other gem is not also held.
 					if(ShootA == false) {
@@ -643,13 +643,13 @@ public class GEM : MonoBehaviour
 		
 		for (int i = 0, i_max = gos.Length; (i) < i_max; i++) {
 			if(X1 == false) {
-				if(((Object)gos[i]).name == "GemRange(Clone)" || ((Object)gos[i]).name == "B_gUpC(Clone)"
-				|| ((Object)gos[i]).name == "B_gUpC2(Clone)"|| ((Object)gos[i]).name == "B_gUpC5(Clone)"
-				|| ((Object)gos[i]).name == "B_gSell(Clone)"|| ((Object)gos[i]).name == "B_gBuy(Clone)"
-				|| ((Object)gos[i]).name == "B_gUpC3(Clone)" || ((Object)gos[i]).name == "B_gUpC4(Clone)"
-				|| ((Object)gos[i]).name == "GemCircleB(Clone)"|| ((Object)gos[i]).name == "B_gMove(Clone)") Destroy(gos[i]);
+				if(gos[i].name == "GemRange(Clone)" || gos[i].name == "B_gUpC(Clone)"
+				|| gos[i].name == "B_gUpC2(Clone)"|| gos[i].name == "B_gUpC5(Clone)"
+				|| gos[i].name == "B_gSell(Clone)"|| gos[i].name == "B_gBuy(Clone)"
+				|| gos[i].name == "B_gUpC3(Clone)" || gos[i].name == "B_gUpC4(Clone)"
+				|| gos[i].name == "GemCircleB(Clone)"|| gos[i].name == "B_gMove(Clone)") Destroy(gos[i]);
 			} else {
-				if(((Object)gos[i]).name == "B_gBuy(Clone)") Destroy(gos[i]);
+				if(gos[i].name == "B_gBuy(Clone)") Destroy(gos[i]);
 			}
 	   }
 	   
@@ -891,7 +891,7 @@ public class GEM : MonoBehaviour
 				  diff = myTransform.position-new Vector3(0,0,1.15f) - go.transform.position;
 				  if (!(diff.magnitude >= GradE_range))
 				  if(Network.isServer) {
-					  if(((Object)go).name.Contains("V_mob")) go.networkView.RPC("SetLaser", RPCMode.All,networkView.viewID, GradE_dmg);
+					  if(go.name.Contains("V_mob")) go.networkView.RPC("SetLaser", RPCMode.All,networkView.viewID, GradE_dmg);
 				  }
 				}
 			}
@@ -908,7 +908,7 @@ public class GEM : MonoBehaviour
 					// stats instead of adding.
 					if((myTransform.position-go.transform.position).magnitude >= 1.2f) continue;
 					GEMS = (GEM)go.GetComponent(typeof(GEM));
-					if(go != gameObject && ((Object)go).name == "GEM(Clone)")
+					if(go != gameObject && go.name == "GEM(Clone)")
 					if(GInv == false) {
 					GEMSf[0] = GEMSf[0] + GEMS.GradE_dmg;
 					GEMSf[1] = GEMSf[1] + GEMS.GradE_poiso;
@@ -935,7 +935,7 @@ public class GEM : MonoBehaviour
 					go = item;
 					if((myTransform.position-new Vector3(0,0,1.15f) - go.transform.position).magnitude >= GradE_range) continue;
 					if(go != gameObject
-					&& ((GEM)go.GetComponent(typeof(GEM))).GradEColorC != GradEColorC && ((Object)go).name == "GEM(Clone)"
+					&& ((GEM)go.GetComponent(typeof(GEM))).GradEColorC != GradEColorC && go.name == "GEM(Clone)"
 					&& ((GEM)go.GetComponent(typeof(GEM))).gemCrit > 0) {
 					// Inverted chargers send the value negated, raising the target's crit counter.
 					go.networkView.RPC("SetCrit", RPCMode.All, GInv == true ? GradE_ocrit * -1 : GradE_ocrit);
@@ -955,7 +955,7 @@ public class GEM : MonoBehaviour
 						if(gemCrit < 1) mpx = 10;
 						gemCrit = gemCrit - 1;
 						networkView.RPC("ShootGem", RPCMode.All, true, gemCrit, 1);
-						if(((Object)closest.gameObject).name.Contains("V_mob")) {
+						if(closest.gameObject.name.Contains("V_mob")) {
 							EneVs = (V_mob)closest.gameObject.GetComponent(typeof(V_mob));
 							EneVs.Heal(GradE_dmg*mpx, mpx);
 						} else {
@@ -973,7 +973,7 @@ public class GEM : MonoBehaviour
 						dist = (myTransform.position-new Vector3(0,0,1.15f) - go.transform.position).magnitude;
 						if (!(dist >= GradE_range))
 						if (GInv == true) {
-							if (((Object)go).name.Contains("V_mob")) {
+							if (go.name.Contains("V_mob")) {
 							closest = go;
 							}
 						} else {
@@ -1123,7 +1123,7 @@ public class GEM : MonoBehaviour
 		  diff = myTransform.position-new Vector3(0,0,1.15f) - go.transform.position;
 		  if (!(diff.magnitude >= GradE_range)) {
 		  		if(Network.isServer)
-				if(((Object)go).name.Contains("V_mob")) go.networkView.RPC("SetFreeze",  RPCMode.All, GradE_darkMX);
+				if(go.name.Contains("V_mob")) go.networkView.RPC("SetFreeze",  RPCMode.All, GradE_darkMX);
 				closest = go;
 		  }
 		}
@@ -1173,7 +1173,7 @@ public class GEM : MonoBehaviour
 		// resource is looked up by name, e.g. gemType 4 loads "Gem4".
 		if(gemType > 1 && gemType < 8) {
 		tmf = (MeshFilter)Resources.Load("Gem"+gemType, typeof(MeshFilter));
-		((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)((Component)tmf).GetComponent(typeof(MeshFilter))).sharedMesh;
+		((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)tmf.GetComponent(typeof(MeshFilter))).sharedMesh;
 		}
 		
 		GradE_ocrit = X17;

@@ -353,13 +353,13 @@ public class GEMPARTICLE : MonoBehaviour
 	
 	public virtual void GEMSc(float damage, float range, float lighting, Vector3 position)
 	{
-		this.GEMS = ((GameObject)(UnityEngine.Object.Instantiate((GameObject)Resources.Load("GemS", typeof(GameObject)), position, ((Component)this).transform.rotation)));
+		this.GEMS = ((GameObject)(UnityEngine.Object.Instantiate((GameObject)Resources.Load("GemS", typeof(GameObject)), position, this.transform.rotation)));
 		// The chained shot loses its rigidbody, so it never sets off OnCollisionEnter and only
 		// hits by distance or timeout.
 		UnityEngine.Object.Destroy(this.GEMS.rigidbody);
 		this.GeMC = (GEMPARTICLE)this.GEMS.GetComponent(typeof(GEMPARTICLE));
 		this.GeMC.GEMdmg = (int)damage;
-		((Component)this.GeMC).renderer.material.SetColor("_TintColor", new Vector4(1f, 1f, 1f, 0.8f));
+		this.GeMC.renderer.material.SetColor("_TintColor", new Vector4(1f, 1f, 1f, 0.8f));
 		this.GeMC.GradE_range = range;
 		this.GeMC.GradE_lighting = lighting;
 		this.GeMC.GEMc = new Vector3(0.25f, 0.15f, 0.35f);

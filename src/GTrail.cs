@@ -5,7 +5,7 @@ public class GTrail : UnityEngine.MonoBehaviour {
     /// Detaches from the parent so the trail outlives its owner, then fades it using the given RGB.
     /// </summary>
     public void TDestr(UnityEngine.Vector3 color) {
-        ((UnityEngine.Component)this).transform.parent = (UnityEngine.Transform)null;
+        this.transform.parent = null;
         GEMc = color;
         StartCoroutine_Auto(this.Fade());
     }
@@ -14,8 +14,8 @@ public class GTrail : UnityEngine.MonoBehaviour {
         // alpha falls below 0.01.
         float alpha = 0.4f;
         while (alpha > 0) {
-            ((UnityEngine.Component)this).renderer.material.SetColor("_TintColor", (UnityEngine.Color)new UnityEngine.Vector4(GEMc.x, GEMc.y, GEMc.z, alpha));
-            if (!(alpha >= 0.01f)) UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+            this.renderer.material.SetColor("_TintColor", new UnityEngine.Vector4(GEMc.x, GEMc.y, GEMc.z, alpha));
+            if (!(alpha >= 0.01f)) UnityEngine.Object.Destroy(this.gameObject);
             yield return new UnityEngine.WaitForSeconds(0.05f);
             alpha -= 0.03f;
         }

@@ -5,8 +5,8 @@ public class GemGradePrev : UnityEngine.MonoBehaviour {
     public bool toggl;
     public int gemP;
     public void Start() {
-        stFuS = (server)(object)UnityEngine.GameObject.Find("netWorld").GetComponent(typeof(server));
-        gColor = ((UnityEngine.Component)this).renderer.material.GetColor("_TintColor");
+        stFuS = (server)UnityEngine.GameObject.Find("netWorld").GetComponent(typeof(server));
+        gColor = this.renderer.material.GetColor("_TintColor");
     }
     /// <summary>
     /// Once every gem type is off, result 1 turns the clicked type back on, takes back the 5
@@ -17,7 +17,7 @@ public class GemGradePrev : UnityEngine.MonoBehaviour {
         if (stFuS.cAvalR == 0 && stFuS.cAvalG == 0 && stFuS.cAvalB == 0 && stFuS.cAvalY == 0 && stFuS.cAvalC == 0 && stFuS.cAvalP == 0 && stFuS.cAvalW == 0 && stFuS.cAvalN == 0 && stFuS.cAvalO == 0 && stFuS.cAvalM == 0 && stFuS.cAvalL == 0 && stFuS.cAvalS == 0 && stFuS.cAvalE == 0) {
             result = 1;
             stFuS.gemPoly = stFuS.gemPoly - 5;
-            ((UnityEngine.Component)this).renderer.material.SetColor("_TintColor", gColor);
+            this.renderer.material.SetColor("_TintColor", gColor);
             toggl = false;
         }
         return result;
@@ -28,7 +28,7 @@ public class GemGradePrev : UnityEngine.MonoBehaviour {
     /// </summary>
     public void OnMouseDown() {
         if (!toggl) {
-            ((UnityEngine.Component)this).renderer.material.SetColor("_TintColor", (UnityEngine.Color)new UnityEngine.Vector4((float)0, (float)0, (float)0, 0.3f));
+            this.renderer.material.SetColor("_TintColor", new UnityEngine.Vector4(0, 0, 0, 0.3f));
             toggl = true;
             if (gemP == 1) {
                 // The flag is cleared before the check so disablGem sees the type as already off.
@@ -85,7 +85,7 @@ public class GemGradePrev : UnityEngine.MonoBehaviour {
             }
             stFuS.gemPoly = stFuS.gemPoly + 5;
         } else {
-            ((UnityEngine.Component)this).renderer.material.SetColor("_TintColor", gColor);
+            this.renderer.material.SetColor("_TintColor", gColor);
             toggl = false;
             if (gemP == 1) stFuS.cAvalR = 1;
             if (gemP == 2) stFuS.cAvalG = 1;

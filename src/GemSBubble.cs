@@ -5,11 +5,11 @@ public class GemSBubble : UnityEngine.MonoBehaviour {
     public float DMGm;
     public server stFuS;
     public void Start() {
-        myTransform = ((UnityEngine.Component)this).transform;
+        myTransform = this.transform;
         // The starting size scales with DMG; for example DMG 50 gives 1.5 times.
         myTransform.localScale = myTransform.localScale * (1f + DMG * 0.01f);
         StartCoroutine("CloneSelf");
-        stFuS = (server)(object)UnityEngine.GameObject.Find("netWorld").GetComponent(typeof(server));
+        stFuS = (server)UnityEngine.GameObject.Find("netWorld").GetComponent(typeof(server));
     }
     public System.Collections.IEnumerator CloneSelf() {
         // Ticks every 0.1 s; the next tick is scheduled before the pause check, so a pause only
@@ -24,9 +24,9 @@ public class GemSBubble : UnityEngine.MonoBehaviour {
             // Explodes when DMG falls under 1.62, when the root transform is missing, or when
             // scale x passes 3.6; the damage sent is DMG×35.
             if (DMG < 1.62f || !(bool)(UnityEngine.Object)myTransform.root || !(myTransform.localScale.x <= 3.6f)) {
-                ((UnityEngine.Component)stFuS).networkView.RPC("CExplode", UnityEngine.RPCMode.All, new object[]{DMG * 35, myTransform.position, (float)0, myTransform.localScale.x * 3.6f, 0, (float)0});
+                stFuS.networkView.RPC("CExplode", UnityEngine.RPCMode.All, new object[]{DMG * 35, myTransform.position, 0f, myTransform.localScale.x * 3.6f, 0, 0f});
                 StopCoroutine("CloneSelf");
-                UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+                UnityEngine.Object.Destroy(this.gameObject);
             }
         }
     }
