@@ -42,8 +42,8 @@ public class GEM : MonoBehaviour
 	private GameObject Switcher;
 	private B_gSwitcher SwitcherS;
 	
-	private GameObject vTemp1;
-	private HolyTower vTemp2;
+	private GameObject otherTower;
+	private HolyTower otherTowerS;
 	
 	GameObject closest;
 	float closestDist = 0;
@@ -437,16 +437,16 @@ public class GEM : MonoBehaviour
 							sHitHT.networkView.RPC("ToParent", RPCMode.AllBuffered, otherObject.networkView.viewID);
 							otherGem.sHitHT.networkView.RPC("ToParent", RPCMode.AllBuffered, networkView.viewID);
 							
-							vTemp1 = otherGem.sHitHT;
-							vTemp2 = otherGem.sHitHTs;
+							otherTower = otherGem.sHitHT;
+							otherTowerS = otherGem.sHitHTs;
 							otherGem.sHitHT = sHitHT;
 							otherGem.sHitHTs = sHitHTs;
 							otherGem.sHitHTs.networkView.RPC("SetUpde", RPCMode.AllBuffered, true, otherGem.GradE_range);
 							otherGem.GradEpos = GradEpos;
 							
 							myTransform.position = GtemPos;
-							sHitHT = vTemp1;
-							sHitHTs = vTemp2;
+							sHitHT = otherTower;
+							sHitHTs = otherTowerS;
 							sHitHT.networkView.RPC("SetUpde", RPCMode.AllBuffered, true, GradE_range);
 							GradEpos = GtemPos;
 							networkView.RPC("TID", RPCMode.AllBuffered, GtemPos);
@@ -897,7 +897,7 @@ public class GEM : MonoBehaviour
 			}
 			else if(GradEColorC == new Vector3(0.3f,0f,0.3f)) { //SplitterG
 				if(Network.isServer) {
-				GEM GEMS = null;
+				GEM nearGem = null;
 				// Six slots replace the five-slot array; TextSend2 reads slot 0 for the splitter
 				// total shown in the panel.
 				GEMSf = new float[6];
@@ -907,22 +907,22 @@ public class GEM : MonoBehaviour
 					// Only gems within 1.2 units are pooled; inverted splitters subtract their
 					// stats instead of adding.
 					if((myTransform.position-go.transform.position).magnitude >= 1.2f) continue;
-					GEMS = (GEM)go.GetComponent(typeof(GEM));
+					nearGem = (GEM)go.GetComponent(typeof(GEM));
 					if(go != gameObject && go.name == "GEM(Clone)")
 					if(GInv == false) {
-					GEMSf[0] = GEMSf[0] + GEMS.GradE_dmg;
-					GEMSf[1] = GEMSf[1] + GEMS.GradE_poiso;
-					GEMSf[2] = GEMSf[2] + GEMS.GradE_freeze;
-					GEMSf[3] = GEMSf[3] + GEMS.GradE_spla;
-					GEMSf[4] = GEMSf[4] + GEMS.GradE_armdecr;
-					GEMSf[5] = GEMSf[5] + GEMS.GradE_gather;
+					GEMSf[0] = GEMSf[0] + nearGem.GradE_dmg;
+					GEMSf[1] = GEMSf[1] + nearGem.GradE_poiso;
+					GEMSf[2] = GEMSf[2] + nearGem.GradE_freeze;
+					GEMSf[3] = GEMSf[3] + nearGem.GradE_spla;
+					GEMSf[4] = GEMSf[4] + nearGem.GradE_armdecr;
+					GEMSf[5] = GEMSf[5] + nearGem.GradE_gather;
 					} else {
-					GEMSf[0] = GEMSf[0] - GEMS.GradE_dmg;
-					GEMSf[1] = GEMSf[1] - GEMS.GradE_poiso;
-					GEMSf[2] = GEMSf[2] - GEMS.GradE_freeze;
-					GEMSf[3] = GEMSf[3] - GEMS.GradE_spla;
-					GEMSf[4] = GEMSf[4] - GEMS.GradE_armdecr;
-					GEMSf[5] = GEMSf[5] - GEMS.GradE_gather;
+					GEMSf[0] = GEMSf[0] - nearGem.GradE_dmg;
+					GEMSf[1] = GEMSf[1] - nearGem.GradE_poiso;
+					GEMSf[2] = GEMSf[2] - nearGem.GradE_freeze;
+					GEMSf[3] = GEMSf[3] - nearGem.GradE_spla;
+					GEMSf[4] = GEMSf[4] - nearGem.GradE_armdecr;
+					GEMSf[5] = GEMSf[5] - nearGem.GradE_gather;
 					}
 				}
 				networkView.RPC("Split", RPCMode.All, GEMSf[0], GEMSf[1], GEMSf[2], GEMSf[3], UnityScript.Lang.UnityBuiltins.parseInt(GEMSf[4]), UnityScript.Lang.UnityBuiltins.parseInt(GEMSf[5]));
@@ -1168,12 +1168,12 @@ public class GEM : MonoBehaviour
 		
 		gemType = X16;
 		
-		MeshFilter tmf = null;
+		MeshFilter gemMesh = null;
 		// Only gem types 2 to 7 swap the mesh; types 0, 1 and 8 or more keep the prefab mesh. The
 		// resource is looked up by name, e.g. gemType 4 loads "Gem4".
 		if(gemType > 1 && gemType < 8) {
-		tmf = (MeshFilter)Resources.Load("Gem"+gemType, typeof(MeshFilter));
-		((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)tmf.GetComponent(typeof(MeshFilter))).sharedMesh;
+		gemMesh = (MeshFilter)Resources.Load("Gem"+gemType, typeof(MeshFilter));
+		((MeshFilter)gameObject.GetComponent(typeof(MeshFilter))).sharedMesh = ((MeshFilter)gemMesh.GetComponent(typeof(MeshFilter))).sharedMesh;
 		}
 		
 		GradE_ocrit = X17;
@@ -1207,8 +1207,8 @@ public class GEM : MonoBehaviour
 		GradEpos = myTransform.position;
 		sText = GameObject.Find("gui_texto");
 		if(sText) sTextS = (GUI_TEXT)sText.GetComponent(typeof(GUI_TEXT));
-		GameObject cas = GameObject.Find("Camera(Clone)");
-		CaM = (MainCamera)cas.GetComponent(typeof(MainCamera));
+		GameObject cameraClone = GameObject.Find("Camera(Clone)");
+		CaM = (MainCamera)cameraClone.GetComponent(typeof(MainCamera));
 		
 		// SlowUpdate is started only on the server, so shooting decisions are made there and
 		// spread by RPC.

@@ -23,7 +23,7 @@ public class GemSBubble : UnityEngine.MonoBehaviour {
             myTransform.localScale = myTransform.localScale * (1f + DMG * 0.002f);
             // Explodes when DMG falls under 1.62, when the root transform is missing, or when
             // scale x passes 3.6; the damage sent is DMG×35.
-            if (DMG < 1.62f || !(bool)(UnityEngine.Object)myTransform.root || !(myTransform.localScale.x <= 3.6f)) {
+            if (DMG < 1.62f || !myTransform.root || !(myTransform.localScale.x <= 3.6f)) {
                 stFuS.networkView.RPC("CExplode", UnityEngine.RPCMode.All, new object[]{DMG * 35, myTransform.position, 0f, myTransform.localScale.x * 3.6f, 0, 0f});
                 StopCoroutine("CloneSelf");
                 UnityEngine.Object.Destroy(this.gameObject);
